@@ -1,0 +1,21 @@
+namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.DFUFirmware
+{
+    using Fennovel.BP.SmartBattery.DeviceFirmwareUpdate;
+    using Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.SH366003;
+    using Fennovel.BP.SmartBattery.USBCOM.Driver;
+    using Fennovel.BP.SmartBattery.Utility;
+
+    internal class DFU_MToolsFW
+    {
+        public readonly uint EndAddr;
+        public readonly byte[] Firmware;
+        public readonly uint StartAddr;
+
+        public DFU_MToolsFW(uint StartAddr, uint EndAddr, ref byte[] Firmware)
+        {
+            this.StartAddr = StartAddr;
+            this.EndAddr = EndAddr;
+            this.Firmware = Firmware;
+        }
+    }
+}

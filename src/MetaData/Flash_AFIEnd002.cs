@@ -1,0 +1,102 @@
+using System;
+using System.Globalization;
+using System.Linq;
+
+namespace Fennovel.BP.SmartBattery.MetaData
+{
+    internal class Flash_AFIEnd002 : FlashDataStruct
+    {
+        public Flash_AFIEnd002(FlashDataStruct flash) : base(flash)
+        { }
+
+        /// <summary>
+        /// 所占内存的字节数
+        /// </summary>
+        /// <returns>字节数</returns>
+        public override int GetByteCount()
+        {
+            return 2;
+        }
+
+        /// <summary>
+        /// 数据结构类型
+        /// </summary>
+        /// <returns>数据结构类型</returns>
+        public override Flash_TYPE GetFlashType()
+        {
+            return Flash_TYPE.AFIEnd;
+        }
+
+        /// <summary>
+        /// 从传入的ref类型的Buffer中，获取当前EDIT的值
+        /// </summary>
+        /// <param name="buffer">传入的Buffer指针</param>
+        /// <param name="endian">传入的Buffer类型，Big  or  Little</param>
+        /// <param name="sfmt">传入格式化格式</param>
+        /// <returns></returns>
+        public override string GetStringFromBuffer(ref byte[] buffer, ENDIAN endian, string sfmt)
+        {
+            if (!CheckBuffer(ref buffer))
+            {
+                return "";
+            }
+
+            uint iResult;
+            if (endian == ENDIAN.Little)
+            {
+                iResult = System.BitConverter.ToUInt16(buffer, 0);
+            }
+            else
+            {
+                iResult = BitConverter.ToUInt16(buffer.Reverse().ToArray(), 0);
+            }
+
+            this.Value = iResult;
+            //默认为32位，用0补齐
+            return iResult.ToString(sfmt).PadRight(8, '0');
+        }
+
+        /// <summary>
+        /// 需要把原始值转化为Buffer格式
+        /// </summary>
+        /// <param name="sValue">原始值</param>
+        /// <param name="sfmt">格式化保存的数据</param>
+        /// <param name="buffer">此数据类型的Buffer</param>
+        /// <param name="ENDIAN">Buffer字节顺序类型</param>
+        /// <returns>转化结果是否成功的标志和错误信息</returns>
+        public override bool GetBufferFromString(string sValue, string sfmt, ref byte[] buffer,
+            FlashCheckOption checkOption, ENDIAN endian)
+        {
+            uint iValue;
+            bool tryRes = false;
+            if (sfmt.ToLower().IndexOf("x") == -1)
+            {
+                tryRes = uint.TryParse(sValue, out iValue);
+            }
+            else
+            {
+                tryRes = uint.TryParse(sValue, System.Globalization.NumberStyles.HexNumber, null, out iValue);
+            }
+
+            //接受8位16进制数，提取高16位
+            if (iValue > 65535)
+            {
+                iValue = iValue >> 16;
+            }
+
+            this.Value = (ushort)iValue;
+            if (endian == ENDIAN.Big)
+            {
+                buffer = BitConverter.GetBytes((ushort)iValue).Reverse().ToArray();
+            }
+            else
+            {
+                buffer = BitConverter.GetBytes((ushort)iValue);
+            }
+
+            return tryRes;
+        }
+    }
+
+
+}

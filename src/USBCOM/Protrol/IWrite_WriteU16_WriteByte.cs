@@ -1,0 +1,7 @@
+namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
+{
+    public interface IWrite_WriteU16_WriteByte
+    {
+        bool DoCommand(IUSBDriver driver, ushort command, byte data, out USB_STATE usbState);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fennovel.BP.SmartBattery.USBCOM.Protrol {
+    class LinkDrive {
+        public static bool DoCommand<T>(T t) where T : IUSBDriver
+            => t.LinkDrive();
+    }
+}

@@ -1,0 +1,15 @@
+using System.IO.Ports;
+using System.Management;
+
+
+namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
+{
+    class Protrol003_CalibrateExtTemper : CaliCMD003
+    {
+        public override USB_STATE DoCommand1<T>(T t, ushort command, byte[] data)
+        {
+            return DoCalibrate<T>(t, data, CMD_ExtTemperCalibrate);
+        }
+
+    }
+}

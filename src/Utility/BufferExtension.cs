@@ -1,0 +1,26 @@
+namespace Fennovel.BP.SmartBattery.Utility
+{
+    public static class BufferExtension
+    {
+        public static (byte checksumORCRC8, byte checksumMinus255) CalChecksum(this byte[] buffer, int startIndex, int len)
+        {
+            if (buffer.Length < startIndex + len)
+                return (0, 0);
+
+            byte checksum = 0;
+            byte cksum = 0;
+            for (int i = startIndex; i < startIndex + len; i++)
+            {
+                checksum += buffer[i];
+                cksum = CRC8.Cal(cksum, buffer[i]);
+            }
+            checksum =(byte) (0xff - checksum);
+            return (cksum, checksum);
+        }
+
+        public static (byte checksumORCRC8, byte checksumMinus255) CalChecksum(this byte[] buffer, int len)
+        {
+            return CalChecksum(buffer, 0, len);
+        }
+    }
+}
