@@ -1,6 +1,4 @@
 using System;
-using Fennovel.BP.USB;
-using Fennovel.BP.USB.Debug;
 using Fennovel.BP.SmartBattery.Gauge;
 
 namespace Fennovel.BP.SmartBattery

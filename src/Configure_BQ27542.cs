@@ -1,4 +1,3 @@
-using Fennovel.BP.Battery;
 using Fennovel.BP.SmartBattery.Gauge;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using Net.Shared.Enums;
 
 namespace Fennovel.BP.SmartBattery
 {

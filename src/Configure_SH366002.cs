@@ -1,4 +1,3 @@
-using static Fennovel.BP.SmartBattery.Configuration;
 
 namespace Fennovel.BP.SmartBattery
 {

@@ -1,4 +1,3 @@
-using Fennovel.BP.SmartBattery.DataEntity;
 
 namespace Fennovel.BP.SmartBattery
 {

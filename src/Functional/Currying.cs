@@ -1,4 +1,3 @@
-using Fennovel.BP.SmartBattery.MetaData;
 using System;
 
 namespace Fennovel.BP.SmartBattery.Functional

@@ -90,7 +90,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="temperKelvin"></param>
         /// <returns></returns>
-        public static string ToString_TempK(this uint temperKelvin) {
+        public static string ToString_TempK(uint temperKelvin) {
             return ((temperKelvin - 2731d) / 10.0).ToString("0.0");
         }
 
@@ -98,7 +98,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// For Debug Usage, NOT short. (32bit)
         /// </summary>
         /// <returns></returns>
-        public static string ToString_Binary(this uint value, int strLen = 32) {
+        public static string ToString_Binary(uint value, int strLen = 32) {
             var binary = Convert.ToString(value, 2);
             if (binary.Length < strLen) {
                 return new String('0', strLen - binary.Length) + binary;
@@ -326,7 +326,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// <param name="i"></param>
         /// <param name="index"></param>
         /// <returns>TRUE/False</returns>
-        public static bool GetBit(this int interger_i32, int index) {
+        public static bool GetBit(int interger_i32, int index) {
             if (index >= 32) {
                 return false;
             }
@@ -344,7 +344,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="value"></param>
         /// <returns>A string represent the i bit in binary</returns>
-        public static string ToString_Binary(this int value,int strLen = 32) {
+        public static string ToString_Binary(int value,int strLen = 32) {
             var binary = Convert.ToString(value, 2);
             if (binary.Length < strLen) {
                 return new String('0', strLen - binary.Length) + binary;
@@ -476,7 +476,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="value"></param>
         /// <returns>A string represent the i bit in binary</returns>
-        public static string ToString_Binary(this ulong value,int strLen = 64) {
+        public static string ToString_Binary(ulong value,int strLen = 64) {
             var builder = new StringBuilder(strLen);
 
             char[] chBits = new char[strLen];
@@ -667,7 +667,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="value"></param>
         /// <returns>A string represent the i bit in binary</returns>
-        public static string ToString_Binary(this long value, int strLen = 64) {
+        public static string ToString_Binary(long value, int strLen = 64) {
             var binary = Convert.ToString(value, 2);
             if (binary.Length < strLen) {
                 return new String('0', strLen - binary.Length) + binary;
@@ -807,7 +807,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="value"></param>
         /// <returns>A string represent the i bit in binary</returns>
-        public static string ToString_Binary(this ushort value,int strLen = 16) {
+        public static string ToString_Binary(ushort value,int strLen = 16) {
             var binary = Convert.ToString(value, 2);
             if (binary.Length < strLen) {
                 return new String('0', strLen - binary.Length) + binary;
@@ -826,7 +826,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="temperKelvin"></param>
         /// <returns></returns>
-        public static string ToString_TempK(this ushort temperKelvin) {
+        public static string ToString_TempK(ushort temperKelvin) {
             return ((temperKelvin - 2731) / 10.0).ToString("0.0");
         }
         #endregion
@@ -957,7 +957,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="value"></param>
         /// <returns>A string represent the i bit in binary</returns>
-        public static string ToString_Binary(this short value, int strLen = 16) {
+        public static string ToString_Binary(short value, int strLen = 16) {
             var binary = Convert.ToString(value, 2);
             if (binary.Length < strLen) {
                 return new String('0', strLen - binary.Length) + binary;
@@ -1054,7 +1054,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// </summary>
         /// <param name="value"></param>
         /// <returns>A string represent the i bit in binary</returns>
-        public static string ToString_Binary(this byte value,int strLen = 8) {
+        public static string ToString_Binary(byte value,int strLen = 8) {
             var binary = Convert.ToString(value, 2);
             if (binary.Length < strLen) {
                 return new String('0', strLen - binary.Length) + binary;
@@ -1165,7 +1165,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// For Debug Usage, NOT short. (Int8)
         /// </summary>
         /// <returns></returns>
-        public static string ToString_Binary(this sbyte value,int strLen = 8) {
+        public static string ToString_Binary(sbyte value,int strLen = 8) {
             var builder = new StringBuilder(strLen);
 
             char[] chBits = new char[strLen];
@@ -1258,11 +1258,11 @@ namespace Fennovel.BP.SmartBattery.Utility
         #endregion
 
         #region bool
-        public static int ToBinary(this bool value) {
+        public static int ToBinary(bool value) {
             return value ? 1 : 0;
         }
 
-        public static string ToString_Binary(this bool value) {
+        public static string ToString_Binary(bool value) {
             return value ? "1" : "0";
         }
         #endregion

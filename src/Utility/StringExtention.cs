@@ -14,7 +14,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// <param name="totalWidth">total length</param>
         /// <param name="paddingChar">padding char</param>
         /// <returns>Returns a center-aligned new string that is the result of the original string padded with a specified character to a specified total length.</returns>
-        public static string PadCenter(this string str, Int32 totalWidth, char paddingChar)
+        public static string PadCenter(this string str, Int32 totalWidth, char paddingChar = ' ')
         {
             var itemwidth = totalWidth - str.Length;
             if (itemwidth <= 0)

@@ -1,22 +1,20 @@
 using System;
 
-namespace Fennovel.BP.SmartBattery.Utility
+namespace Fennovel.BP.SmartBattery.Utility.Temperature
 {
-    class Temperature
-    {
         public static class Parse
         {
             /// <summary>
             /// Kelvin t0 Celsius
             /// </summary>
-            public static Double KelvinToCelsius(int kelvinTemper)
+            public static Double KelvinToCelsius(this ushort kelvinTemper)
             {
                 return ((kelvinTemper - 2731) / 10.0);
             }
             /// <summary>
             /// Celsius to Kelvin
             /// </summary>
-            public static int CelsiusToKelvin(double celsiusTemper)
+            public static int CelsiusToKelvin(this double celsiusTemper)
             {
                 return (int)((celsiusTemper + 273.1) * 10);
             }
@@ -24,7 +22,7 @@ namespace Fennovel.BP.SmartBattery.Utility
             /// <summary>
             /// Temperature Celsius Unit: C/10
             /// </summary>
-            public static double Celsius10ToCelsius(int celsius10Temper)
+            public static double Celsius10ToCelsius(this short celsius10Temper)
             {
                 return celsius10Temper / 10.0;
             }
@@ -32,7 +30,7 @@ namespace Fennovel.BP.SmartBattery.Utility
             /// <summary>
             /// Temperature Celsius to Unit : C/10 (摄氏度/10)
             /// </summary>
-            public static int CelsiusToCelsius10(double celsiusTemper)
+            public static int CelsiusToCelsius10(this double celsiusTemper)
             {
                 double tmp = celsiusTemper * 10;
                 short rst = (short)tmp;
@@ -46,5 +44,4 @@ namespace Fennovel.BP.SmartBattery.Utility
                 return rst;
             }
         }
-    }
 }

@@ -1,0 +1,51 @@
+namespace Fennovel.BP.SmartBattery
+{
+    public enum DEVICE_ID
+    {
+        NULL,
+        SH366002,
+        SH366002zc,
+        SH366002_V0162,
+        SH366002_V0163,
+        SH366002_V6297,
+        SH366003,
+        BQ27542,
+        BQ40z50,
+        SH367001,
+        SH367001_V3,
+        SH367009,
+        SH367019,
+        SH367309,
+        SH367323,
+    }
+
+    public enum LANGUAGE
+    {
+        English,
+        SimpleChinese,
+        TraditionChinese,
+    }
+
+    public enum SMART_VERSION
+    {
+        Customer,
+    }
+
+    /// <summary>
+    /// 固件版本 (与int型的Configure.SWVersion比较)
+    /// </summary>
+    public static class SW_Version
+    {
+        public const int V0160 = 0x160;
+        public const int V0162 = 0x162;
+        public const int V0163 = 0x163;
+    }
+}
+
+namespace Fennovel.BP.SmartBattery.SubForm
+{
+    public enum CustomerForm
+    {
+        Oneclick_Rewrite,
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Fennovel.BP.SmartBattery
+{
+    public class MainForm : Form
+    {
+        public static int CurrentChanIndex { get; private set; } = 0;
+        public static bool[] IsScaning = Enumerable.Repeat(true, Configure.MaxChannel).ToArray();
+        public static bool IsScaningCurrent = true;
+        public static bool IsChanConfigEnable = true;
+
+        private FlowLayoutPanel panel_MenuButton;
+        private Panel panel_Page;
+        private StatusStrip statusStrip1;
+        private ToolStripStatusLabel toolStripStatusLabel_USB;
+
+        private readonly List<Action> listHideAll = new List<Action>();
+
+        public MainForm()
+        {
+            InitializeComponent();
+
+            Text = Configure.Version.Software.Name + " " + Configure.Version.Software.ID;
+            toolStripStatusLabel_USB.Text = Configure.Text.StatusBar.USB_Disconnected;
+        }
+
+        /// <summary>
+        /// 加入一个子页面与其菜单按钮: 页面嵌入panel_Page, 按钮按Configure的可见设定显示
+        /// </summary>
+        private void AddPage(string text, bool isVisible, Form page, Action hideAll, Func<Form> getSelectForm)
+        {
+            page.TopLevel = false;
+            page.Parent = panel_Page;
+            page.Dock = DockStyle.Fill;
+            page.Hide();
+            listHideAll.Add(hideAll);
+
+            var button = new Button()
+            {
+                Text = text,
+                Font = Configure.TextFont.MainForm.MenuButton,
+                BackColor = Configure.Color.MenuButton,
+                Size = new Size(120, 40),
+                Visible = isVisible,
+            };
+            button.Click += (s, e) =>
+            {
+                listHideAll.ForEach(hide => hide());
+                foreach (Control c in panel_MenuButton.Controls) c.BackColor = Configure.Color.MenuButton;
+                button.BackColor = Configure.Color.MenuButtonHighlight;
+                getSelectForm().Show();
+            };
+            panel_MenuButton.Controls.Add(button);
+        }
+
+        private void InitializeComponent()
+        {
+            this.panel_MenuButton = new FlowLayoutPanel();
+            this.panel_Page = new Panel();
+            this.statusStrip1 = new StatusStrip();
+            this.toolStripStatusLabel_USB = new ToolStripStatusLabel();
+            this.statusStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel_MenuButton
+            // 
+            this.panel_MenuButton.Dock = DockStyle.Top;
+            this.panel_MenuButton.Name = "panel_MenuButton";
+            this.panel_MenuButton.Size = new Size(870, 48);
+            // 
+            // panel_Page
+            // 
+            this.panel_Page.Dock = DockStyle.Fill;
+            this.panel_Page.Name = "panel_Page";
+            // 
+            // statusStrip1
+            // 
+            this.statusStrip1.Items.Add(this.toolStripStatusLabel_USB);
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.Font = Configure.TextFont.StatusBar.Default;
+            // 
+            // MainForm
+            // 
+            this.ClientSize = new Size(870, 675);
+            this.Controls.Add(this.panel_Page);
+            this.Controls.Add(this.panel_MenuButton);
+            this.Controls.Add(this.statusStrip1);
+            this.Name = "MainForm";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
