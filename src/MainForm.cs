@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Fennovel.BP.SmartBattery.GUI;
+using Fennovel.BP.SmartBattery.MetaData;
+using Fennovel.BP.SmartBattery.USBCOM.Driver;
 
 namespace Fennovel.BP.SmartBattery
 {
@@ -25,7 +28,21 @@ namespace Fennovel.BP.SmartBattery
             InitializeComponent();
 
             Text = Configure.Version.Software.Name + " " + Configure.Version.Software.ID;
-            toolStripStatusLabel_USB.Text = Configure.Text.StatusBar.USB_Disconnected;
+            toolStripStatusLabel_USB.Text = USB.GetStatus(CurrentChanIndex);
+            USBDriver.SetUSBStatus1 += SetUSBStatus;
+
+            AddPage(Configure.Text.MainForm.Button.Register, true, new Form_SBS(CurrentChanIndex), Form_SBS.HideAll, () => Form_SBS.GetSelectForm(CurrentChanIndex));
+
+            var form_Calibrate = new Form_Calibrate(CurrentChanIndex);
+            Calibration.ProBar1 += form_Calibrate.ProgressBar1_SetValue;
+            Calibration.ProBar2 += form_Calibrate.ProgressBar2_SetValue;
+            AddPage(Configure.Text.MainForm.Button.Calibrate, Configure.GUI.Visible.MenuButton.Calibrate, form_Calibrate, Form_Calibrate.HideAll, () => Form_Calibrate.GetSelectForm(CurrentChanIndex));
+        }
+
+        private void SetUSBStatus(int channelIndex, string status)
+        {
+            if (channelIndex == CurrentChanIndex)
+                statusStrip1.SetText(0, status);
         }
 
         /// <summary>

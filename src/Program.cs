@@ -2,6 +2,8 @@ using System;
 using System.Configuration;
 using System.Security.Principal;
 using System.Windows.Forms;
+using Fennovel.BP.SmartBattery.MetaData;
+using Fennovel.BP.SmartBattery.USBCOM;
 
 namespace Fennovel.BP.SmartBattery
 {
@@ -11,6 +13,7 @@ namespace Fennovel.BP.SmartBattery
         static void Main()
         {
             InitConfigure();
+            InitDevice();
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -26,11 +29,20 @@ namespace Fennovel.BP.SmartBattery
         }
 
         /// <summary>
-        /// 读取保存的设定 (exe.config appSettings), 未保存时返回null
+        /// 设定各通道的USB驱动, 建立通道0的晶片数据模型
+        /// </summary>
+        public static void InitDevice()
+        {
+            USB_Configuration.Initial(Configure.MaxChannel);
+            Data.Create(0);
+        }
+
+        /// <summary>
+        /// 读取保存的设定 (exe.config appSettings), 未保存时返回空字符串
         /// </summary>
         public static string GetConfigValue(string key)
         {
-            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key]?.Value;
+            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key]?.Value ?? string.Empty;
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ namespace Fennovel.BP.SmartBattery.GUI
     using MetaData;
     using Utility;
     using static System.Math;
+    using PROGRESSBAR_SETVALUE = Utility.ProgressBarDelegate<long>;
 
     internal class Form_Calibrate : Form
     {

@@ -1,6 +1,5 @@
 using System;
 using Fennovel.BP.SmartBattery.MetaData;
-using static Fennovel.BP.SmartBattery.Utility.DataEncodingUtil;
 using System.Linq;
 
 namespace Fennovel.BP.SmartBattery.Gauge

@@ -171,6 +171,8 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
         #region 静态 功能函数
 
+        public static Data GetInstance() => GetInstance(ChannelIndex);
+
         public static Data GetInstance(int index)
         {
             if (dictData == null)
@@ -293,6 +295,32 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 }
             }
             catch (ArgumentException ex) { throw ex; }
+        }
+
+        /// <summary>
+        /// 没有项目的SBS列表与Flash页面给空列表 (EnumSBSList/EnumFlashList遍历全部)
+        /// </summary>
+        protected void InitEmptyLists()
+        {
+            foreach (var field in typeof(Data).GetFields())
+            {
+                if (field.GetValue(this) == null && field.FieldType == typeof(BindingList<SBSDataListItem>) && field.Name != nameof(SBS_AllRam))
+                    field.SetValue(this, new BindingList<SBSDataListItem>());
+                else if (field.GetValue(this) == null && field.FieldType == typeof(BindingList<FlashDataListItem>))
+                    field.SetValue(this, new BindingList<FlashDataListItem>());
+            }
+        }
+
+        /// <summary>
+        /// DataDef构造函数的收尾: 登记带CaliCMD的SBS项目与本通道的实例
+        /// </summary>
+        protected void Register()
+        {
+            EnumSBSList().Where(sbs => sbs.caliCMD != CaliCMD.NULL).ForEvery(x => Calibration.AddItem_SBS(channelIndex, x.caliCMD, x));
+            if (dictData == null)
+                dictData = new Dictionary<int, Data>();
+            if (!dictData.Keys.Contains(channelIndex))
+                dictData.Add(channelIndex, this);
         }
 
         protected static USB CheckSum_usb = USB.Create(USBR_003.WriteMultiReadMulti, USBW_003.WriteMultiByte);

@@ -7,7 +7,7 @@ using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.SmartBattery.MetaData
 {
-	internal class DataDef_BQ27542 : Data
+	internal partial class DataDef_BQ27542 : Data
 	{
 		public DataDef_BQ27542(int channelIndex) : base(channelIndex, DEVICE_ID.BQ27542)
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Fennovel.BP.SmartBattery.UpgradeManager;
 
 namespace Fennovel.BP.SmartBattery.MetaData
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Forms;
 
 namespace Fennovel.BP.SmartBattery.MetaData

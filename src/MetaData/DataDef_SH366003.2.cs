@@ -1,4 +1,3 @@
-using Fennovel.BP.SmartBattery.AutoTest;
 using System;
 using System.Collections.Generic;
 
@@ -45,7 +44,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 { 2u, "Parasite SW Version" },
                 { 3u, "Parasite HW Version" }
             };
-            Control1 = new List<Data.ControlCMDList>();
+            Control1 = new List<ControlCMDList>();
             foreach (uint u2 in dictCMD_Bj.Keys)
             {
                 Control1.Add(new ControlCMDList_Parasite(u2, dictCMD_Bj[u2]));

@@ -100,7 +100,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
             return new FlashClassItem(className, classID, classLen, ClassTypes.Normal, usb, null, null);
         }
 
-        public static FlashClassItem Create(string className, ushort classID, ushort classLen, ClassTypes classType, USB usb, ushort? chipAddress, int[] shuffleTable)
+        public static FlashClassItem Create(string className, ushort classID, ushort classLen, ClassTypes classType, USB usb, ushort? chipAddress = null, int[] shuffleTable = null)
         {
             return new FlashClassItem(className, classID, classLen, classType, usb, chipAddress, shuffleTable);
         }

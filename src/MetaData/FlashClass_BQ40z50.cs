@@ -1,4 +1,5 @@
 using System.Linq;
+using Fennovel.BP.SmartBattery.USBCOM.Protrol;
 
 namespace Fennovel.BP.SmartBattery.MetaData
 {

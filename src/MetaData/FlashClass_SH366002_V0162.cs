@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using Fennovel.BP.SmartBattery.Settings;
 using Fennovel.BP.SmartBattery.Utility;
 using System.IO;
 using System.Windows.Forms;

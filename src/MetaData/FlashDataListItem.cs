@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Fennovel.BP.SmartBattery.Language;
 using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.SmartBattery.MetaData

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using System.IO;
-using Fennovel.BP.SmartBattery.Interface;
 using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.SmartBattery.MetaData

@@ -1,5 +1,3 @@
-using Fennovel.BP.SmartBattery.Common;
-using Fennovel.BP.SmartBattery.DataModel;
 
 namespace Fennovel.BP.SmartBattery.MetaData
 {

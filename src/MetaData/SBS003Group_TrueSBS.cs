@@ -1,6 +1,6 @@
 namespace Fennovel.BP.SmartBattery.MetaData
 {
-    class SBS003Group_TrueSBS : SBSDataStruct
+    partial class SBS003Group_TrueSBS : SBSDataStruct
     {
         public SBS003Group_TrueSBS( SBSDataStruct data1) : base(data1)
         {

@@ -277,7 +277,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 case SBS_TYPE.SBS40z50_DAStatus2: return new SBS40z50_DAStatus2(data1);
 
-                case SBS_TYPE.SBS40z50_FilterCap: return new SBS40z50_FilterCapacity(data1);
+                case SBS_TYPE.SBS40z50_FilterCap: return new SBS40z50BlockRead(data1);
 
                 case SBS_TYPE.SBS40z50_GaugeStatus1: return new SBS40z50_GaugeStatus1(data1);
 
@@ -351,13 +351,13 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 case SBS_TYPE.SBS003_Guage_Ram: return new SBS003_Guage_Ram(data1);
 
-                case SBS_TYPE.SBS003_Guage_Ram0: return new SBS003_Guage_Ram0Block(data1);
+                case SBS_TYPE.SBS003_Guage_Ram0: return new SBS003_Guage_Ram(data1);
 
-                case SBS_TYPE.SBS003_Guage_Ram1: return new SBS003_Guage_Ram1Block(data1);
+                case SBS_TYPE.SBS003_Guage_Ram1: return new SBS003_Guage_Ram(data1);
 
                 case SBS_TYPE.SBS003_Guage_RamBlock0x1C: return new SBS003_Guage_RamBlock0x1C(data1);
 
-                case SBS_TYPE.SBS003_Guage_RamBlock0x24: return new SBS003_Guage_RamBlock0x24(data1);
+                case SBS_TYPE.SBS003_Guage_RamBlock0x24: return new SBS003_Guage_Ram(data1);
 
                 default: throw new Exception("Wrong SBS-Type Code!");
             }
@@ -637,7 +637,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
         public void SetStaticVariables()
         {
-            switch (Controller.SBS.Data.GetDeviceID(channelIndex))
+            switch (Data.GetDeviceID(channelIndex))
             {
                 case DEVICE_ID.SH366002:
                 case DEVICE_ID.SH366002_V0162:

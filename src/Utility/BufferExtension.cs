@@ -18,6 +18,11 @@ namespace Fennovel.BP.SmartBattery.Utility
             return (cksum, checksum);
         }
 
+        public static void Clear(this byte[] buffer, int index, int length)
+        {
+            System.Array.Clear(buffer, index, length);
+        }
+
         public static (byte checksumORCRC8, byte checksumMinus255) CalChecksum(this byte[] buffer, int len)
         {
             return CalChecksum(buffer, 0, len);

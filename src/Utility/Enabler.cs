@@ -7,9 +7,9 @@ namespace Fennovel.BP.SmartBattery.Utility
 
         private volatile int enabledCounter = 0;
 
-        public Enabler(bool isEnabled = true)
+        public Enabler(bool initialIsEnabled = true)
         {
-            _IsEnabled = isEnabled;
+            _IsEnabled = initialIsEnabled;
             enabledCounter = 0;
         }
 

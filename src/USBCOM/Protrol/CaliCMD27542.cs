@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using Fennovel.BP.SmartBattery.USBCOM.Driver;
-using Fennovel.BP.SmartBattery.USBCOM.Mode;
 using Fennovel.BP.SmartBattery.USBCOM.Protrol;
 using Fennovel.BP.SmartBattery.MetaData;
-using Fennovel.BP.SmartBattery.USBCOM.TCC;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 {

@@ -1,5 +1,3 @@
-using System.IO.Ports;
-using System.Management;
 
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol

@@ -1,4 +1,3 @@
-using Fennovel.BP.SmartBattery.Configure;
 using System;
 using System.Runtime.InteropServices;
 

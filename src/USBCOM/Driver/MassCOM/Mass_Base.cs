@@ -2,7 +2,6 @@ using LibUsbDotNet;
 using LibUsbDotNet.DeviceNotify;
 using LibUsbDotNet.Main;
 using System;
-using System.Threading;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Driver.MassCOM{
     internal abstract class Mass_Base : USBDriver{
@@ -51,6 +50,21 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.MassCOM{
         protected virtual ushort DefaultSN
         {
             get { return 0x8888; }
+        }
+
+        public virtual int SectorLength
+        {
+            get { return 1024; }
+        }
+
+        public virtual int AppStartAddress
+        {
+            get { return 0x8008000; }
+        }
+
+        public virtual int FlashLength
+        {
+            get { return 0x20000; }
         }
 
         public override bool CanAlternateDetect

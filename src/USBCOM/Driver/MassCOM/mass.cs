@@ -1,8 +1,5 @@
-using LibUsbDotNet;
-using LibUsbDotNet.DeviceNotify;
 using LibUsbDotNet.Main;
 using System;
-using System.Text;
 using System.Threading;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Driver.MassCOM

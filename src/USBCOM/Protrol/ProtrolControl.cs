@@ -1,0 +1,23 @@
+namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
+{
+    /// <summary>
+    /// 写控制命令 (0x0000)
+    /// </summary>
+    internal class Protrol002_WriteControl : Protrol002_WriteControlCMD { }
+
+    /// <summary>
+    /// 读控制状态 (0x0000)
+    /// </summary>
+    internal class Protrol002_ReadControlStatus : Protrol002_ReadControlCMD { }
+
+    /// <summary>
+    /// 写控制命令后立即读回 (0x0000)
+    /// </summary>
+    internal class Protrol002_AtomReadWriteControlStatus : Protrol002_ReadControlCMD { }
+
+    /// <summary>
+    /// 写子命令后由0x40读回32个字节
+    /// </summary>
+    internal class Protrol002_ReadRam32byte : Protrol003_ReadControlCMD2 { }
+    internal class Protrol002_ReadGauge32byte : Protrol003_ReadControlCMD2 { }
+}

@@ -1,0 +1,57 @@
+using System.Linq;
+using Fennovel.BP.SmartBattery;
+using Fennovel.BP.SmartBattery.MetaData;
+using Xunit;
+
+namespace SmartBattery.Tests
+{
+    public class MetaDataTests
+    {
+        public MetaDataTests() => TestStart.Start();
+
+        static SBSDataListItem Item(string name) => Data.GetInstance(0).EnumSBSList().First(x => x.Name == name);
+
+        [Fact]
+        public void SH366003Model_IsMadeAtTheStart()
+        {
+            Assert.Equal(DEVICE_ID.SH366003, Data.GetDeviceID(0));
+            Assert.NotEmpty(Data.GetInstance(0).EnumSBSList());
+            Assert.Empty(Data.GetInstance(0).EnumFlashList());
+        }
+
+        [Fact]
+        public void SBSItem_ReadsAndDecodesTheGaugeValue()
+        {
+            TestStart.Gauge.SetWord(0x06, 2981);
+            var temperature = Item("Temperature");
+            Assert.True(temperature.GetListFromUSBCOM());
+            Assert.Equal("25.0", temperature.Value);
+        }
+
+        static FlashDataListItem FlashItem()
+            => FlashDataListItem.Create("Design Voltage", "mV", FlashDataStruct.Create(Flash_TYPE.UInt16, 0x4016 + 2, "D", 2000, 4500, ENDIAN.Big, ACCESS.Write));
+
+        [Fact]
+        public void FlashValue_WrittenWithFlashDataListItem_ReachesTheGaugeAndReadsBack()
+        {
+            var item = FlashItem();
+            item.Value = "3800";
+            Assert.Equal(FlashUpdateStatus.Normal, item.GetUpdateStatus());
+            Assert.Equal(new byte[] { 0x0E, 0xD8 }, TestStart.Gauge.GetFlash(0x16, 2, 2));
+
+            var other = FlashItem();
+            Assert.True(other.ReadFlashValueFromChip());
+            Assert.Equal("3800", other.Value);
+        }
+
+        [Fact]
+        public void FlashValue_OutOfRange_IsRefused()
+        {
+            var item = FlashItem();
+            item.Value = "3700";
+            item.Value = "5000";
+            Assert.Equal(FlashUpdateStatus.OutRange, item.GetUpdateStatus());
+            Assert.Equal(new byte[] { 0x0E, 0x74 }, TestStart.Gauge.GetFlash(0x16, 2, 2));
+        }
+    }
+}
