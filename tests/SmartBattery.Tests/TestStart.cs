@@ -28,6 +28,19 @@ namespace SmartBattery.Tests
 
         public static SH366003Gauge Gauge => BSToolsAdapter.Gauge;
 
+        /// <summary>Stops the register scan, as the pages do before they talk to the gauge (MainForm.IsScaningCurrent).</summary>
+        public static IDisposable PauseScan()
+        {
+            MainForm.IsScaningCurrent = false;
+            Thread.Sleep(300);
+            return new Resume();
+        }
+
+        class Resume : IDisposable
+        {
+            public void Dispose() => MainForm.IsScaningCurrent = true;
+        }
+
         /// <summary>Waits until the condition holds, at most the given time.</summary>
         public static bool WaitFor(Func<bool> condition, double seconds = 10)
         {

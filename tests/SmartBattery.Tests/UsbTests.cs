@@ -52,11 +52,14 @@ namespace SmartBattery.Tests
         {
             var usb = USB.Create(USBR_002.ReadSM, USBW_002.WriteSM);
             byte[] buf = new byte[2];
+            using (TestStart.PauseScan())
             try
             {
                 BSToolsAdapter.Attached = false;
                 Assert.False(usb.Read(0, 0x08, ref buf));
                 Assert.Equal(Configure.Text.StatusBar.USB_Disconnected, USB.GetStatus(0));
+                Assert.False(usb.Read(0, 0x08, ref buf));
+                Assert.Equal(Configure.Text.StatusBar.USB_Connected_TargetERROR, USB.GetStatus(0));
                 Assert.False(Communicator.ReadWord(0, 0x08, out ushort _));
             }
             finally

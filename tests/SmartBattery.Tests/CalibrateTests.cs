@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using Fennovel.BP.SmartBattery.MetaData;
+using Xunit;
+
+namespace SmartBattery.Tests
+{
+    public class CalibrateTests
+    {
+        public CalibrateTests() => TestStart.Start();
+
+        /// <summary>Selects the given calibrations with their targets (as Form_Calibrate does), runs Calibration.Start(0), clears the selection.</summary>
+        static bool Calibrate(params (Calibration.Func key, string target)[] items)
+        {
+            Assert.True(TestStart.WaitFor(() => items.All(i => Calibration.GetString(0, (int)i.key) != string.Empty)));
+            using (TestStart.PauseScan())
+            try
+            {
+                TestStart.Gauge.SubCommandLog.Clear();
+                foreach (var (key, target) in items)
+                {
+                    Calibration.SetDelegate(0, (int)key, () => target);
+                    Calibration.SetSelection(0, (int)key, true);
+                }
+                return Calibration.Start(0);
+            }
+            finally
+            {
+                foreach (var (key, _) in items) Calibration.SetSelection(0, (int)key, false);
+            }
+        }
+
+        [Fact]
+        public void BoardOffset_SendsEnterAndBoardOffsetCommands()
+        {
+            using (TestStart.PauseScan())
+            {
+                TestStart.Gauge.SubCommandLog.Clear();
+                Assert.True(Calibration.Start(0, (int)Calibration.Func.Command_0x90));
+            }
+            Assert.Equal(new ushort[] { 0x0081, 0x0061 }, TestStart.Gauge.SubCommandLog.Select(x => x.Command));
+        }
+
+        [Fact]
+        public void VoltageAndTemperature_SendOneVoltageCommandWithBothTargets()
+        {
+            Assert.True(Calibrate((Calibration.Func.Delegate_TargetCell1Voltage, "3700"), (Calibration.Func.Delegate_TargetTemper_Ext, "25")));
+
+            var (command, data) = TestStart.Gauge.SubCommandLog.Last();
+            Assert.Equal(0x0063, command);
+            Assert.Equal(13, data.Length);
+            Assert.Equal(3700, BitConverter.ToInt16(data, 3));
+            Assert.Equal(2981, BitConverter.ToUInt16(data, 9));
+        }
+
+        [Fact]
+        public void Current_SendsTheCurrentCommandWithItsTarget()
+        {
+            Assert.True(Calibrate((Calibration.Func.Delegate_TargetMainCurrent, "-1000")));
+
+            var (command, data) = TestStart.Gauge.SubCommandLog.Last();
+            Assert.Equal(0x0062, command);
+            Assert.Equal(-1000, BitConverter.ToInt16(data, 0));
+            Assert.DoesNotContain(TestStart.Gauge.SubCommandLog, x => x.Command == 0x0063);
+        }
+    }
+}
