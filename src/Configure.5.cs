@@ -451,12 +451,12 @@ namespace Fennovel.BP.SmartBattery
                     public static string MeasuredTemper { get { return singleton.GetText_Calibrate_Temperature_MeasuredTemper(); } }
                     public static string ActualTemper { get { return singleton.GetText_Calibrate_Temperature_ActualTemper(); } }
                     public static string InputError1 { get { return singleton.GetText_Calibrate_Temper1Input_Err(); } }
-                    public static string InputError2 { get { return singleton.GetText_Calibrate_Temper1Input_Err(); } }
+                    public static string InputError2 { get { return singleton.GetText_Calibrate_Temper2Input_Err(); } }
                 }
 
                 public class Current
                 {
-                    public static string Title { get { return singleton.GetText_Calibrate_Current_Current(); } }
+                    public static string Title { get { return singleton.GetText_Calibrate_Current(); } }
                     public static string Label { get { return singleton.GetText_Calibrate_Current_Current(); } }
 
                     public static string MeasuredCurrent { get { return singleton.GetText_Calibrate_Current_MeasuredCurrent(); } }

@@ -85,7 +85,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 this.Value = 0;
             }
 
-            buffer = BitConverter.GetBytes((short)(byte)this.Value);
+            buffer = new byte[] { (byte)(int)this.Value };
 
             return true;
         }

@@ -75,7 +75,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
             {
                 d = double.MinValue;
             }
-            else
+            if (d == double.MinValue)
             {
                 if (checkOption.HasFlag(FlashCheckOption.Warn))
                 {

@@ -32,7 +32,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
       bool result = true;
       if (!Double.TryParse(sValue, out double value))
         value = Double.MinValue;
-      else
+      if (value == Double.MinValue)
         if (checkOption.HasFlag(FlashCheckOption.Warn))
           OutofRange(MaxValue.Value / 3800d, MinValue.Value / 3800d);
       short writevalue = (short)(value * 3800);

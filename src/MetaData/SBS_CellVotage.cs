@@ -11,6 +11,10 @@ namespace Fennovel.BP.SmartBattery.MetaData
         {
             buffer = new byte[8];
         }
+        public override int GetByteCount()
+        {
+            return 8;
+        }
         public override SBS_TYPE GetSBSType()
         {
             return SBS_TYPE.SBS_Control;

@@ -10,6 +10,10 @@ namespace Fennovel.BP.SmartBattery.MetaData
         {
             buffer = new byte[8];
         }
+        public override int GetByteCount()
+        {
+            return 8;
+        }
 
         public override void GetDataFromBuffer()
         {

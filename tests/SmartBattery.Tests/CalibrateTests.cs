@@ -63,5 +63,12 @@ namespace SmartBattery.Tests
             Assert.Equal(-1000, BitConverter.ToInt16(data, 0));
             Assert.DoesNotContain(TestStart.Gauge.SubCommandLog, x => x.Command == 0x0063);
         }
+    
+        [Fact]
+        public void Texts_NameTheInternalTemperatureAndTheCurrentCalibration()
+        {
+            Assert.Equal("Int Temper Calibration Err Input!", Fennovel.BP.SmartBattery.Configure.Text.Calibrate.Temperature.InputError2);
+            Assert.Equal("Current Calibration", Fennovel.BP.SmartBattery.Configure.Text.Calibrate.Current.Title);
+        }
     }
 }

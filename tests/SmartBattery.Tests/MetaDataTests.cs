@@ -28,6 +28,22 @@ namespace SmartBattery.Tests
             Assert.Equal("25.0", temperature.Value);
         }
 
+        [Fact]
+        public void ControlBlockItems_DecodeTheWholeAnswer()
+        {
+            TestStart.Gauge.SetWord(0x08, 3650);
+            TestStart.Gauge.SetWord(0x06, 2981);
+            var battery = Item("BatteryVoltage");
+            var ts1 = Item("TS1Temperature");
+            using (TestStart.PauseScan())
+            {
+                Assert.True(battery.GetListFromUSBCOM());
+                Assert.True(ts1.GetListFromUSBCOM());
+            }
+            Assert.Equal("3650", battery.Value);
+            Assert.Equal("25.0", ts1.Value);
+        }
+
         static FlashDataListItem FlashItem()
             => FlashDataListItem.Create("Design Voltage", "mV", FlashDataStruct.Create(Flash_TYPE.UInt16, 0x4016 + 2, "D", 2000, 4500, ENDIAN.Big, ACCESS.Write));
 
@@ -52,6 +68,24 @@ namespace SmartBattery.Tests
             item.Value = "5000";
             Assert.Equal(FlashUpdateStatus.OutRange, item.GetUpdateStatus());
             Assert.Equal(new byte[] { 0x0E, 0x74 }, TestStart.Gauge.GetFlash(0x16, 2, 2));
+        }
+    
+        [Fact]
+        public void FlashValue_PackGainAndDeadband_AreWritten()
+        {
+            foreach (var type in new[] { Flash_TYPE.PackGain002, Flash_TYPE.PackGain003 })
+            {
+                var gain = FlashDataListItem.Create("Pack Gain", "-", FlashDataStruct.Create(type, 0x4029, "0.000", 0, 32767, ENDIAN.Big, ACCESS.Write));
+                gain.Value = "1.5";
+                Assert.Equal(FlashUpdateStatus.Normal, gain.GetUpdateStatus());
+                Assert.Equal("1.500", gain.Value);
+            }
+
+            TestStart.Gauge.SetFlash(0x29, 3, new byte[] { 0xAB });
+            var deadband = FlashDataListItem.Create("CC Deadband", "mA", FlashDataStruct.Create(Flash_TYPE.CCDandband003, 0x4029 + 2, "D", 0, 3, ENDIAN.Big, ACCESS.Write));
+            deadband.Value = "5";
+            Assert.Equal(FlashUpdateStatus.Normal, deadband.GetUpdateStatus());
+            Assert.Equal(new byte[] { 0x01, 0xAB }, TestStart.Gauge.GetFlash(0x29, 2, 2));
         }
     }
 }

@@ -93,5 +93,16 @@ namespace SmartBattery.Tests
                 USBDriver.SetDriver(3, MODBUS.TWI, HUBType.MassTools, 2);
             }
         }
+    
+        [Fact]
+        public void SH366003Commands_WithoutADriver_ReturnFalse()
+        {
+            byte[] buf = new byte[2];
+            Assert.Null(USBDriver.GetDriver(7));
+            Assert.False(USB.Create(USBR_003.ReadControl).Read(7, 0x0001, ref buf));
+            Assert.False(USB.Create(USBR_003.NULL, USBW_003.WriteControl).Write(7, 0, new byte[] { 0x00, 0x81 }));
+            Assert.False(USB.Create(CaliCMD.Board, DEVICE_ID.SH366003).Write(7, 0, new byte[2]));
+            Assert.False(USB.Create(CaliCMD.Current, DEVICE_ID.SH366003).Write(7, 0, new byte[2]));
+        }
     }
 }

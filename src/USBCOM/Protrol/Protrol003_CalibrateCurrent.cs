@@ -55,7 +55,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
             finally
             {
                 if (state != USB_STATE.EnterLockErr)
-                    t.UnlockUSB();
+                    t?.UnlockUSB();
             }
             return ret;
         }

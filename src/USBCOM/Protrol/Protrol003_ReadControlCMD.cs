@@ -32,7 +32,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
             finally
             {
                 if (state != USB_STATE.EnterLockErr)
-                    t.UnlockUSB();
+                    t?.UnlockUSB();
             }
             return ret;
         }
@@ -60,7 +60,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
             finally
             {
                 if (state != USB_STATE.EnterLockErr)
-                    t.UnlockUSB();
+                    t?.UnlockUSB();
             }
             return ret;
 
@@ -93,7 +93,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
             finally
             {
                 if (state != USB_STATE.EnterLockErr)
-                    t.UnlockUSB();
+                    t?.UnlockUSB();
             }
             return ret;
         }
@@ -121,7 +121,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
             finally
             {
                 if (state != USB_STATE.EnterLockErr)
-                    t.UnlockUSB();
+                    t?.UnlockUSB();
             }
             return ret;
 
