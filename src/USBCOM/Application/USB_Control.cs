@@ -1,7 +1,6 @@
 using System.Linq;
 
 using Fennovel.BP.SmartBattery.USBCOM.Protrol;
-using Fennovel.BP.SmartBattery.USBCOM.Protrol.USBAccessory;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Application
 {
