@@ -37,6 +37,7 @@ namespace Fennovel.BP.SmartBattery
             Calibration.ProBar1 += form_Calibrate.ProgressBar1_SetValue;
             Calibration.ProBar2 += form_Calibrate.ProgressBar2_SetValue;
             AddPage(Configure.Text.MainForm.Button.Calibrate, Configure.GUI.Visible.MenuButton.Calibrate, form_Calibrate, Form_Calibrate.HideAll, () => Form_Calibrate.GetSelectForm(CurrentChanIndex));
+            AddPage(Configure.Text.MainForm.Button.AdvancedComm, Configure.GUI.Visible.MenuButton.Pro, new Form_PRO(), Form_PRO.HideAll, () => Form_PRO.GetSelectForm(CurrentChanIndex));
         }
 
         private void SetUSBStatus(int channelIndex, string status)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Fennovel.BP.SmartBattery.Localization;
 using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.SmartBattery.GUI

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Fennovel.BP.SmartBattery.MetaData;
 using Fennovel.BP.SmartBattery.Utility;
+using SHA1 = Fennovel.BP.Utility.SHA.SHA_1;
 
 namespace Fennovel.BP.SmartBattery.GUI
 {
@@ -405,6 +406,8 @@ namespace Fennovel.BP.SmartBattery.GUI
 			grid1.Columns[0].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
 			grid1.Columns[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
+			grid1.AllowUserToAddRows = false;
+			grid1.Rows.Add();
 			grid1.Rows[0].Cells[0].Value = "Hex";
 			grid1.Rows[0].Cells[0].Style.BackColor = Form_PRO_BQ40z50.backgroundColor;
 			grid1.Rows[0].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -467,7 +470,7 @@ namespace Fennovel.BP.SmartBattery.GUI
 				goto EXIT;
 			}
 
-			byte[] chars = Encoding.Default.GetBytes(strHexChar);
+			byte[] chars = strHexChar.Select(x => byte.Parse(x.ToString(), System.Globalization.NumberStyles.HexNumber)).ToArray();
 			byte[] buf_key = new byte[16];
 
 			this.textBox_SHA1_Key.BackColor = Configure.Color.Normal;
@@ -513,7 +516,7 @@ namespace Fennovel.BP.SmartBattery.GUI
 				}
 			}
 
-			SHA1 sha1 = new SHA1();
+			SHA1 sha1 = new SHA1(ChannelIndex);
 			byte[] buf_result = new byte[20];
 			if (sha1.PerformCalculate(buf_mes, buf_key, out buf_result))
 			{

@@ -57,6 +57,10 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                 {
                     state = USB_STATE.DriverNullErr;
                 }
+                else if (!t.LockUSB())
+                {
+                    state = USB_STATE.EnterLockErr;
+                }
                 else if (!LinkDrive.DoCommand<T>(t))
                 {
                     state = USB_STATE.LinkErr;
@@ -89,6 +93,10 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                 if (t == null)
                 {
                     state = USB_STATE.DriverNullErr;
+                }
+                else if (!t.LockUSB())
+                {
+                    state = USB_STATE.EnterLockErr;
                 }
                 else if (!LinkDrive.DoCommand<T>(t))
                 {

@@ -1,6 +1,4 @@
-using Fennovel.BP.SmartBattery.Utility;
 using System;
-using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 

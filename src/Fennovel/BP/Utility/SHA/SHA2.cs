@@ -1,5 +1,4 @@
 using System;
-using Fennovel.BP.SmartBattery;
 using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.Utility.SHA
