@@ -40,6 +40,27 @@ namespace Fennovel.BP.SmartBattery
         public const int V0162 = 0x162;
         public const int V0163 = 0x163;
     }
+
+    /// <summary>
+    /// 切换主窗口当前通道 (Form_Monitor的子页面选定通道时调用)
+    /// </summary>
+    public delegate void SETCHANNELINDEX(int channelIndex);
+}
+
+namespace Fennovel.BP.SmartBattery.MTools
+{
+    /// <summary>
+    /// MTools通信模式 (MToolsExtension.GetComMode)
+    /// </summary>
+    [System.Flags]
+    public enum MTools_ComMode
+    {
+        Unknown = 0,
+        HDQMode = 1,
+        TWIMode = 2,
+        MainMode = 4,
+        ParasiteMode = 8,
+    }
 }
 
 namespace Fennovel.BP.SmartBattery.SubForm

@@ -37,6 +37,22 @@ namespace Fennovel.BP.SmartBattery
             Calibration.ProBar1 += form_Calibrate.ProgressBar1_SetValue;
             Calibration.ProBar2 += form_Calibrate.ProgressBar2_SetValue;
             AddPage(Configure.Text.MainForm.Button.Calibrate, Configure.GUI.Visible.MenuButton.Calibrate, form_Calibrate, Form_Calibrate.HideAll, () => Form_Calibrate.GetSelectForm(CurrentChanIndex));
+
+            AddPage(Configure.Text.MainForm.Button.Monitor, Configure.GUI.Visible.MenuButton.Monitor, new Form_Monitor(SetChannelIndex), Form_Monitor.HideAll, () => Form_Monitor.GetSelectForm(CurrentChanIndex));
+
+            Form_Chart.ProBar1 += (index, length) => statusStrip1.SetText(0, Configure.Text.MainForm.Button.Graph + ": " + (index * 100 / length) + "%");
+            AddPage(Configure.Text.MainForm.Button.Graph, Configure.GUI.Visible.MenuButton.Chart, new Form_Chart(), Form_Chart.HideAll, () => Form_Chart.GetSelectForm(CurrentChanIndex));
+
+            AddPage(Configure.Text.MainForm.Button.MTools, Configure.GUI.Visible.MenuButton.MTools, new Form_MTools(), Form_MTools.HideAll, () => Form_MTools.GetSelectForm(CurrentChanIndex));
+        }
+
+        /// <summary>
+        /// Monitor页面选定通道: 设为当前通道并在页面上标示
+        /// </summary>
+        private void SetChannelIndex(int channelIndex)
+        {
+            CurrentChanIndex = channelIndex;
+            Form_Monitor.SetSelectedChannel(channelIndex);
         }
 
         private void SetUSBStatus(int channelIndex, string status)

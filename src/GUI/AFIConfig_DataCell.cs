@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Fennovel.BP.SmartBattery.MetaData;
-using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.SmartBattery.GUI
 {

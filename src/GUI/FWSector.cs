@@ -103,6 +103,15 @@ namespace Fennovel.BP.SmartBattery.GUI
         public static void SetBitArray_E2ROM(ref BitArray ba)
             => SetBitArray(ref ba, FWSector.E2ROM);
 
+        /// <summary>
+        /// 按界面所选扇区填写BitArray (IAP_FS用; 与SetBitArray_Code/_E2ROM相同)
+        /// </summary>
+        public static void UpdateGUI2BitArray_Code(ref BitArray ba)
+            => SetBitArray(ref ba, FWSector.Code);
+
+        public static void UpdateGUI2BitArray_E2ROM(ref BitArray ba)
+            => SetBitArray(ref ba, FWSector.E2ROM);
+
         private static void SetBitArray(ref BitArray ba, RegionInfo info)
         {
             ba = new BitArray(0x40 );

@@ -6,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Linq.Expressions;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -536,6 +535,7 @@ namespace Fennovel.BP.SmartBattery.GUI {
                 return true;
             }
             public static void GenerateDictionary() {
+                if (rowLen > maxRowLen) maxRowLen = rowLen;
                 IsRewriting = false;
             }
             private static void GenerateDictionary1() {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Fennovel.BP.SmartBattery.AFI;
 using Fennovel.BP.SmartBattery.Utility;
 
 namespace Fennovel.BP.SmartBattery.GUI
@@ -281,7 +280,7 @@ namespace Fennovel.BP.SmartBattery.GUI
                 if (data == "") return;    // 为空則返回
                 byte temp = byte.Parse(data, NumberStyles.HexNumber);
                 CRCCode += (temp);
-                byte CRCCode2 = temp;
+                byte CRCCode2 = Utility.CRC8.Cal(0, temp);
                 for (i = 1; i < CRC_Input.Count; i++)
                 {
                     data = CRC_Input[i].textbox.Text.ToLower().Replace("0x", "");

@@ -1,6 +1,5 @@
 using Fennovel.BP.SmartBattery.Utility;
 using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,8 +1,5 @@
-using Fennovel.BP.SmartBattery.Constant;
 using Fennovel.BP.SmartBattery.MTools;
-using Fennovel.BP.SmartBattery.USBCOM.BatException;
 using Fennovel.BP.SmartBattery.USBCOM.Driver;
-using System.CodeDom.Compiler;
 using System.Windows.Forms;
 
 namespace Fennovel.BP.SmartBattery.GUI

@@ -1,6 +1,6 @@
 namespace Fennovel.BP.SmartBattery.Utility
 {
-    class ASCII
+    static class ASCII
     {
         /// <summary>
         /// 将ASCLL码转换为字符串
@@ -15,7 +15,7 @@ namespace Fennovel.BP.SmartBattery.Utility
         /// <summary>
         /// 字符串转换为ASCLL码数组
         /// </summary>
-        public static byte[] ConvertASCIIToBuffer(string input)
+        public static byte[] ConvertASCIIToBuffer(this string input)
         {
             byte[] bytes = System.Text.Encoding.ASCII.GetBytes(input);
             return bytes;

@@ -27,5 +27,13 @@ namespace Fennovel.BP.SmartBattery.Utility
         {
             return CalChecksum(buffer, 0, len);
         }
+
+        /// <summary>
+        /// 取第index个元素; 数组为null或index越界时返回null
+        /// </summary>
+        public static T? GetNullableElement<T>(this T[] array, int index) where T : struct
+        {
+            return array != null && index >= 0 && index < array.Length ? array[index] : (T?)null;
+        }
     }
 }
