@@ -38,7 +38,9 @@ namespace Fennovel.BP.SmartBattery
             Calibration.ProBar2 += form_Calibrate.ProgressBar2_SetValue;
             AddPage(Configure.Text.MainForm.Button.Calibrate, Configure.GUI.Visible.MenuButton.Calibrate, form_Calibrate, Form_Calibrate.HideAll, () => Form_Calibrate.GetSelectForm(CurrentChanIndex));
 
-            AddPage(Configure.Text.MainForm.Button.AdvancedComm, Configure.GUI.Visible.MenuButton.Pro, new Form_PRO(), Form_PRO.HideAll, () => Form_PRO.GetSelectForm(CurrentChanIndex));
+            var form_PRO = new Form_PRO();
+            form_PRO.UpdateLanguage();
+            AddPage(Configure.Text.MainForm.Button.AdvancedComm, Configure.GUI.Visible.MenuButton.Pro, form_PRO, Form_PRO.HideAll, () => Form_PRO.GetSelectForm(CurrentChanIndex));
 
             AddPage(Configure.Text.MainForm.Button.Monitor, Configure.GUI.Visible.MenuButton.Monitor, new Form_Monitor(SetChannelIndex), Form_Monitor.HideAll, () => Form_Monitor.GetSelectForm(CurrentChanIndex));
 
