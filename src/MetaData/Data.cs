@@ -312,6 +312,21 @@ namespace Fennovel.BP.SmartBattery.MetaData
         }
 
         /// <summary>
+        /// SH366002系列的数据模型: 002协议的Communicator, 空列表, FlashClass与校准
+        /// </summary>
+        protected void CreateModel_SH366002()
+        {
+            Communicator.Create(USB.Create(USBR_002.RWConsAtom), USB.Create(USBR_002.ReadByte, USBW_002.WriteByte), USB.Create(USBR_002.ReadSM, USBW_002.WriteSM), USB.Create(USBR_002.ReadMultiByte, USBW_002.WriteMultiByte), USB.Create(USBR_002.ReadMultiByte, USBW_002.WriteMultiByteSep), null);
+            SBSDataListItem.CurrentIndex = channelIndex;
+            SBSDataStruct.Init(channelIndex);
+            FlashDataListItem.CurrentChanIndex = channelIndex;
+            InitEmptyLists();
+            FlashClass.Create(deviceID, this);
+            Calibration_SH366002.Factory(channelIndex, deviceID);
+            Register();
+        }
+
+        /// <summary>
         /// DataDef构造函数的收尾: 登记带CaliCMD的SBS项目与本通道的实例
         /// </summary>
         protected void Register()

@@ -14,13 +14,18 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.BulkCOM.Bulk_Command
             m_DirectIn = DirectInOut.DirectIn;
         }
 
+        /// <summary>
+        /// 0:地址递增 1:地址不变 2:无命令码,地址递增 3:无命令码,地址不变
+        /// </summary>
+        protected virtual byte Mode => 0;
+
         public override bool StartInvoke(ushort cmd, ref byte[] data)
         {
             PrepareCmd();
             m_cmdBuffer[2] = SubChannel;
             m_cmdBuffer[3] = (byte)cmd;
             m_cmdBuffer[4] = (byte)data.Length;     //读长度
-            m_cmdBuffer[5] = 0;     //0:地址递增 1:地址不变 2:无命令码,地址递增 3:无命令码,地址不变
+            m_cmdBuffer[5] = Mode;     //0:地址递增 1:地址不变 2:无命令码,地址递增 3:无命令码,地址不变
             bool ret = StartInvoke1(true);
             if (ret) Array.Copy(m_dataBuffer, data, data.Length);
             return ret;

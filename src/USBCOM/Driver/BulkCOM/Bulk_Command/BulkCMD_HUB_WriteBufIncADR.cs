@@ -14,13 +14,18 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.BulkCOM.Bulk_Command
             m_DirectIn = DirectInOut.DirectOut;
         }
 
+        /// <summary>
+        /// 0:地址递增 1:地址不变
+        /// </summary>
+        protected virtual byte Mode => 0;
+
         public override bool StartInvoke(byte cmd, byte[] data)
         {
             PrepareCmd();
             m_cmdBuffer[2] = SubChannel;
             m_cmdBuffer[3] = cmd;
             m_cmdBuffer[4] = (byte)data.Length;     //写长度
-            m_cmdBuffer[5] = 0;     //0:地址递增 1:地址不变
+            m_cmdBuffer[5] = Mode;     //0:地址递增 1:地址不变
             Array.Clear(m_dataBuffer, 0, m_dataBuffer.Length);
             Array.Copy(data, m_dataBuffer, data.Length);
             return StartInvoke1(true);
