@@ -1,5 +1,3 @@
-using System.Linq;
-
 using Fennovel.BP.SmartBattery.USBCOM.Protrol;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Application

@@ -31,4 +31,13 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
         WriteFlashClass,
         WriteFlashValue,
     }
+
+    /// <summary>
+    /// USBRead.Create所用的读取协议种类
+    /// </summary>
+    public enum ProtR_002
+    {
+        NULL = 0,
+        ReadControl,
+    }
 }

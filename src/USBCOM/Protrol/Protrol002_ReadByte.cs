@@ -1,5 +1,3 @@
-using Fennovel.BP.SmartBattery.USBCOM.Driver;
-
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 {
     class Protrol002_ReadByte : IRead_WriteU16_ReadByte {

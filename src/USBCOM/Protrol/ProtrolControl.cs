@@ -20,4 +20,11 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     /// </summary>
     internal class Protrol002_ReadRam32byte : Protrol003_ReadControlCMD2 { }
     internal class Protrol002_ReadGauge32byte : Protrol003_ReadControlCMD2 { }
+
+    /// <summary>
+    /// 第二套接口的工厂(USB_Read, USB_Protrol_Factory)所列的两种读取; 它们发给芯片的命令不在src/中,
+    /// 所以DoCommand返回USB_STATE.Undefined
+    /// </summary>
+    internal class Protrol002_ReadWorkStatus : USBRead { }
+    internal class Protrol002_UnsealChip : USBRead { }
 }

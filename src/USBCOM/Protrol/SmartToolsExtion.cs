@@ -1,5 +1,3 @@
-using Fennovel.BP.SmartBattery.USBCOM.Driver;
-
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 {
     internal static class SmartToolsExtion
@@ -50,8 +48,8 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                 return true;
 
             var sum = Utility.BufferExtension.CalChecksum(buf, startIndex, len);
-            var checksum1 = sum.checksum;
-            var checksum2 = sum.Clear;
+            var checksum1 = sum.checksumORCRC8;
+            var checksum2 = sum.checksumMinus255;
 
             var dataReceive = new byte[2];
             if (USB_STATE.OK != protrolReadControlStatus2.DoCommand1(t, (ushort)0x75, ref dataReceive))

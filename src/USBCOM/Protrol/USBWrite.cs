@@ -1,7 +1,7 @@
 using System;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol {
-    abstract class USBWrite {
+    abstract class USBWrite : IWrite_WriteU16_WriteByte, IWrite_WriteBuf, IWrite_WriteU16_WriteBuf, IWrite_WriteBytes_WriteBuf {
         public static USBWrite Create(ProtW_002 type) {
             switch (type) {
                 case ProtW_002.NULL:
@@ -84,5 +84,18 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol {
 
         public bool DoCommand<T>(T t, ushort classNo, byte readLen, ushort startIndex, ref byte[] data) where T : IUSBDriver
              => DoCommand1(t, classNo, readLen, startIndex, ref data) == USB_STATE.OK;
+
+        // 第二套接口 (IWrite_*, USB_Write/Application所用): 转到DoCommand1
+        bool IWrite_WriteU16_WriteByte.DoCommand(IUSBDriver driver, ushort command, byte data, out USB_STATE usbState)
+             => (usbState = DoCommand1(driver, command, data)) == USB_STATE.OK;
+
+        bool IWrite_WriteBuf.DoCommand(IUSBDriver driver, byte[] data, out USB_STATE usbState)
+             => (usbState = DoCommand1(driver, data)) == USB_STATE.OK;
+
+        bool IWrite_WriteU16_WriteBuf.DoCommand(IUSBDriver driver, ushort command, byte[] data, out USB_STATE usbState)
+             => (usbState = DoCommand1(driver, command, data)) == USB_STATE.OK;
+
+        bool IWrite_WriteBytes_WriteBuf.DoCommand(IUSBDriver driver, ushort classNo, byte writeLen, ushort startIndex, byte[] data, out USB_STATE usbState)
+             => (usbState = DoCommand1(driver, classNo, writeLen, startIndex, ref data)) == USB_STATE.OK;
     }
 }
