@@ -61,6 +61,21 @@ namespace Fennovel.BP.SmartBattery.MTools
         MainMode = 4,
         ParasiteMode = 8,
     }
+
+    /// <summary>
+    /// MTools工厂测试参数的检查结果 (MCMPType, CheckFlagGroup_Operate)
+    /// </summary>
+    [System.Flags]
+    public enum CheckFlagGroup
+    {
+        CMPTypeErr = 1,
+        DefValueErr = 2,
+        ErrCodeErr = 4,
+        LCDValueErr = 8,
+        MaxValueErr = 16,
+        MinValueErr = 32,
+        MaxMinValueErr = MaxValueErr | MinValueErr,
+    }
 }
 
 namespace Fennovel.BP.SmartBattery.SubForm

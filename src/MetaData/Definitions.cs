@@ -106,18 +106,6 @@ namespace Fennovel.BP.SmartBattery.MetaData
         Reserved,
     }
 
-    [Flags]
-    public enum CheckFlagGroup
-    {
-        CMPTypeErr = 1,
-        DefValueErr = 2,
-        ErrCodeErr = 4,
-        LCDValueErr = 8,
-        MaxValueErr = 16,
-        MinValueErr = 32,
-        MaxMinValueErr = MaxValueErr | MinValueErr,
-    }
-
     public enum FlashConEnum
     {
         Code = 0,
