@@ -2,7 +2,6 @@ using Fennovel.BP.SmartBattery.MetaData;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Principal;
 
 namespace Fennovel.BP.SmartBattery.UnitTest
 {

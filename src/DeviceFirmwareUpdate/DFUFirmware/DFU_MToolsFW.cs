@@ -1,10 +1,5 @@
 namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.DFUFirmware
 {
-    using Fennovel.BP.SmartBattery.DeviceFirmwareUpdate;
-    using Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.SH366003;
-    using Fennovel.BP.SmartBattery.USBCOM.Driver;
-    using Fennovel.BP.SmartBattery.Utility;
-
     internal class DFU_MToolsFW
     {
         public readonly uint EndAddr;

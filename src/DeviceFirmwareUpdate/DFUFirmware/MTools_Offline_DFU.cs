@@ -1,5 +1,3 @@
-using Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.DFUFirmware;
-
 namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.DFUFirmware
 {
     partial class MTools_Offline_DFU

@@ -1,5 +1,4 @@
 using System;
-using Fennovel.BP.SmartBattery.USBCOM.Protrol;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 {
