@@ -21,10 +21,16 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     internal class Protrol002_ReadRam32byte : Protrol003_ReadControlCMD2 { }
     internal class Protrol002_ReadGauge32byte : Protrol003_ReadControlCMD2 { }
 
+    internal class Protrol002_ReadWorkStatus : Protrol002_ReadControlCMD
+    {
+        /// <summary>
+        /// 读工作状态: 控制命令0x0006 (SBSDataStruct.SetStaticVariables的WorkStatus)
+        /// </summary>
+        public override USB_STATE DoCommand1<T>(T t, ref byte[] data) => DoCommand1(t, 0x0006, ref data);
+    }
+
     /// <summary>
-    /// 第二套接口的工厂(USB_Read, USB_Protrol_Factory)所列的两种读取; 它们发给芯片的命令不在src/中,
-    /// 所以DoCommand返回USB_STATE.Undefined
+    /// 第二套接口的工厂(USB_Read)所列的解封读取; 它发给芯片的命令不在src/中, 所以DoCommand返回USB_STATE.Undefined
     /// </summary>
-    internal class Protrol002_ReadWorkStatus : USBRead { }
     internal class Protrol002_UnsealChip : USBRead { }
 }
