@@ -5,39 +5,39 @@ using System.Threading;
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 {
     /// <summary>
-    /// SH366003校准命令: 命令与数据经0x3E/0x60子命令块送出 (同Protrol003_CalibrateCurrent)
+    /// SH366003校准命令: 命令码与CaliCMD002相同, 命令与数据经0x3E/0x60子命令块送出 (同Protrol003_CalibrateCurrent)
     /// </summary>
     internal class CaliCMD003 : USBWrite
     {
         /// <summary>
         /// 进入校准模式命令
         /// </summary>
-        public static readonly byte[] CMD_EnterCalibrate = new byte[] { 0x00, 0x00 | 129 };
+        public static readonly byte[] CMD_EnterCalibrate = CaliCMD002.CMD_EnterCalibrate;
 
         /// <summary>
         /// 板载电阻自动匹配校准命令
         /// </summary>
-        public static readonly byte[] CMD_BoardOffsetCalibrate = new byte[] { 0x00, 0x00 | 97 };
+        public static readonly byte[] CMD_BoardOffsetCalibrate = CaliCMD002.CMD_BoardOffsetCalibrate;
 
         /// <summary>
         /// 电流校准
         /// </summary>
-        public static readonly byte[] CMD_CurrentCalibrate = new byte[] { 0x00, 0x00 | 98 };
+        public static readonly byte[] CMD_CurrentCalibrate = CaliCMD002.CMD_CurrentCalibrate;
 
         /// <summary>
         /// 电压校准
         /// </summary>
-        public static readonly byte[] CMD_VoltageCalibrate = new byte[] { 0x00, 0x00 | 99 };
+        public static readonly byte[] CMD_VoltageCalibrate = CaliCMD002.CMD_VoltageCalibrate;
 
         /// <summary>
         /// 外部温度校准命令
         /// </summary>
-        public static readonly byte[] CMD_ExtTemperCalibrate = new byte[] { 0x00, 0x00 | 100 };
+        public static readonly byte[] CMD_ExtTemperCalibrate = CaliCMD002.CMD_ExtTemperCalibrate;
 
         /// <summary>
         /// 内部温度校准命令
         /// </summary>
-        public static readonly byte[] CMD_IntTemperCalibrate = new byte[] { 0x00, 0x00 | 101 };
+        public static readonly byte[] CMD_IntTemperCalibrate = CaliCMD002.CMD_IntTemperCalibrate;
 
         /// <summary>
         /// 进入校准模式, 再以 0x3E ← [cmd lo, cmd hi, data…], 0x60 ← [0xFF-Σ, len+2] 送出校准命令与数据

@@ -26,59 +26,15 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
         /// 由class的offset处读取buffer.Length个字节
         /// </summary>
         public static USB_STATE Read<T>(T t, ushort classNo, int offset, byte[] buffer) where T : IUSBDriver
-        {
-            USB_STATE state = USB_STATE.Undefined;
-            try
-            {
-                if (t == null)
-                {
-                    state = USB_STATE.DriverNullErr;
-                    return state;
-                }
-                if (!t.LockUSB())
-                {
-                    state = USB_STATE.EnterLockErr;
-                    return state;
-                }
-                if (!LinkDrive.DoCommand(t))
-                {
-                    state = USB_STATE.LinkErr;
-                    return state;
-                }
-
-                for (int i = 0; i < buffer.Length;)
-                {
-                    int page = (offset + i) / PageLength, start = (offset + i) % PageLength;
-                    int len = Math.Min(PageLength - start, buffer.Length - i);
-                    byte[] pageBuffer = new byte[PageLength];
-                    if (!SelectPage(t, classNo, page))
-                    {
-                        state = USB_STATE.WriteErr;
-                        return state;
-                    }
-                    if (!t.ReadMultiByte_CmdInc(0x40, ref pageBuffer))
-                    {
-                        state = USB_STATE.ReadErr;
-                        return state;
-                    }
-                    Array.Copy(pageBuffer, start, buffer, i, len);
-                    i += len;
-                }
-
-                state = USB_STATE.OK;
-                return state;
-            }
-            finally
-            {
-                if (state != USB_STATE.EnterLockErr)
-                    t?.UnlockUSB();
-            }
-        }
+            => Access(t, classNo, offset, buffer, false);
 
         /// <summary>
         /// 把buffer写入class的offset处: 逐页读出, 改写, 写回并送出页校验和
         /// </summary>
         public static USB_STATE Write<T>(T t, ushort classNo, int offset, byte[] buffer) where T : IUSBDriver
+            => Access(t, classNo, offset, buffer, true);
+
+        private static USB_STATE Access<T>(T t, ushort classNo, int offset, byte[] buffer, bool isWrite) where T : IUSBDriver
         {
             USB_STATE state = USB_STATE.Undefined;
             try
@@ -114,6 +70,13 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                         state = USB_STATE.ReadErr;
                         return state;
                     }
+                    if (!isWrite)
+                    {
+                        Array.Copy(pageBuffer, start, buffer, i, len);
+                        i += len;
+                        continue;
+                    }
+
                     Array.Copy(buffer, i, pageBuffer, start, len);
                     Thread.Sleep(2);
                     if (!t.WriteMultiByte_CmdInc(0x40, pageBuffer))
