@@ -24,6 +24,10 @@ namespace Fennovel.BP.SmartBattery.GUI
         private DataGridViewTextBoxColumn column_Name;
         private DataGridViewTextBoxColumn column_Value;
         private DataGridViewTextBoxColumn column_Unit;
+        private DataGridViewCheckBoxColumn column_Scan;
+        private Panel panel_Button;
+        private Button button_ScanAll;
+        private Button button_ClrScan;
 
         /// <summary>
         /// Flash读写期间暂停扫描
@@ -37,6 +41,7 @@ namespace Fennovel.BP.SmartBattery.GUI
             UpdateLanguage();
 
             dataGridView_SBS.DataSource = Data.GetInstance(channelIndex).EnumSBSList().ToList();
+            SetScanAll(true);
 
             if (dict == null)
                 dict = new Dictionary<int, Form_SBS>();
@@ -52,7 +57,7 @@ namespace Fennovel.BP.SmartBattery.GUI
         {
             try
             {
-                foreach (var sbs in Data.GetInstance(channelIndex).EnumSBSList())
+                foreach (var sbs in Data.GetInstance(channelIndex).EnumSBSList().Where(x => x.IsScanEnabled))
                 {
                     if (!CanSBSScan || !MainForm.IsScaning[channelIndex] || !MainForm.IsScaningCurrent)
                         break;
@@ -67,6 +72,34 @@ namespace Fennovel.BP.SmartBattery.GUI
             }
         }
 
+        /// <summary>
+        /// Scan All / Clr Scan: 设置或清除每个项目的扫描
+        /// </summary>
+        private void SetScanAll(bool isScanEnabled)
+        {
+            Data.GetInstance(channelIndex).EnumSBSList().ForEvery(x => x.IsScanEnabled = isScanEnabled);
+            dataGridView_SBS.Refresh();
+        }
+
+        private void button_ScanAll_Click(object sender, EventArgs e) => SetScanAll(true);
+
+        private void button_ClrScan_Click(object sender, EventArgs e) => SetScanAll(false);
+
+        /// <summary>
+        /// 只有可写项目的Value可编辑, 输入经SBSDataListItem.Value写入芯片
+        /// </summary>
+        private void dataGridView_SBS_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            if (e.ColumnIndex == column_Value.Index)
+                e.Cancel = !((SBSDataListItem)dataGridView_SBS.Rows[e.RowIndex].DataBoundItem).GetAccess().HasFlag(ACCESS.Write);
+        }
+
+        private void dataGridView_SBS_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            if (dataGridView_SBS.CurrentCell is DataGridViewCheckBoxCell)
+                dataGridView_SBS.CommitEdit(DataGridViewDataErrorContexts.Commit);
+        }
+
         private void InitializeComponent()
         {
             this.groupBox_SBS = new GroupBox();
@@ -74,6 +107,10 @@ namespace Fennovel.BP.SmartBattery.GUI
             this.column_Name = new DataGridViewTextBoxColumn();
             this.column_Value = new DataGridViewTextBoxColumn();
             this.column_Unit = new DataGridViewTextBoxColumn();
+            this.column_Scan = new DataGridViewCheckBoxColumn();
+            this.panel_Button = new Panel();
+            this.button_ScanAll = new Button();
+            this.button_ClrScan = new Button();
             this.groupBox_SBS.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_SBS)).BeginInit();
             this.SuspendLayout();
@@ -81,6 +118,7 @@ namespace Fennovel.BP.SmartBattery.GUI
             // groupBox_SBS
             // 
             this.groupBox_SBS.Controls.Add(this.dataGridView_SBS);
+            this.groupBox_SBS.Controls.Add(this.panel_Button);
             this.groupBox_SBS.Dock = DockStyle.Fill;
             this.groupBox_SBS.Name = "groupBox_SBS";
             // 
@@ -89,16 +127,18 @@ namespace Fennovel.BP.SmartBattery.GUI
             this.dataGridView_SBS.AllowUserToAddRows = false;
             this.dataGridView_SBS.AllowUserToDeleteRows = false;
             this.dataGridView_SBS.AutoGenerateColumns = false;
-            this.dataGridView_SBS.Columns.AddRange(new DataGridViewColumn[] { this.column_Name, this.column_Value, this.column_Unit });
+            this.dataGridView_SBS.Columns.AddRange(new DataGridViewColumn[] { this.column_Name, this.column_Value, this.column_Unit, this.column_Scan });
             this.dataGridView_SBS.Dock = DockStyle.Fill;
             this.dataGridView_SBS.Name = "dataGridView_SBS";
-            this.dataGridView_SBS.ReadOnly = true;
             this.dataGridView_SBS.RowHeadersVisible = false;
+            this.dataGridView_SBS.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.dataGridView_SBS_CellBeginEdit);
+            this.dataGridView_SBS.CurrentCellDirtyStateChanged += new EventHandler(this.dataGridView_SBS_CurrentCellDirtyStateChanged);
             // 
             // column_Name
             // 
             this.column_Name.DataPropertyName = "Name";
             this.column_Name.HeaderText = "Name";
+            this.column_Name.ReadOnly = true;
             this.column_Name.Width = 240;
             // 
             // column_Value
@@ -111,7 +151,40 @@ namespace Fennovel.BP.SmartBattery.GUI
             // 
             this.column_Unit.DataPropertyName = "Unit";
             this.column_Unit.HeaderText = "Unit";
+            this.column_Unit.ReadOnly = true;
             this.column_Unit.Width = 120;
+            // 
+            // column_Scan
+            // 
+            this.column_Scan.DataPropertyName = "IsScanEnabled";
+            this.column_Scan.HeaderText = "Scan";
+            this.column_Scan.Width = 60;
+            // 
+            // panel_Button
+            // 
+            this.panel_Button.Controls.Add(this.button_ScanAll);
+            this.panel_Button.Controls.Add(this.button_ClrScan);
+            this.panel_Button.Dock = DockStyle.Bottom;
+            this.panel_Button.Name = "panel_Button";
+            this.panel_Button.Size = new Size(864, 40);
+            // 
+            // button_ScanAll
+            // 
+            this.button_ScanAll.Location = new Point(6, 8);
+            this.button_ScanAll.Name = "button_ScanAll";
+            this.button_ScanAll.Size = new Size(128, 25);
+            this.button_ScanAll.Text = "Scan All";
+            this.button_ScanAll.UseVisualStyleBackColor = true;
+            this.button_ScanAll.Click += new EventHandler(this.button_ScanAll_Click);
+            // 
+            // button_ClrScan
+            // 
+            this.button_ClrScan.Location = new Point(140, 8);
+            this.button_ClrScan.Name = "button_ClrScan";
+            this.button_ClrScan.Size = new Size(128, 25);
+            this.button_ClrScan.Text = "Clr Scan";
+            this.button_ClrScan.UseVisualStyleBackColor = true;
+            this.button_ClrScan.Click += new EventHandler(this.button_ClrScan_Click);
             // 
             // Form_SBS
             // 
@@ -140,6 +213,10 @@ namespace Fennovel.BP.SmartBattery.GUI
         {
             WinformGUIInvoke.SetText(this.groupBox_SBS, Configure.Text.SBS.SBSListView);
             WinformGUIInvoke.SetFont(this.groupBox_SBS, Configure.TextFont.SBS.GroupBox);
+            WinformGUIInvoke.SetText(this.button_ScanAll, Configure.Text.SBS.ScanAll);
+            WinformGUIInvoke.SetFont(this.button_ScanAll, Configure.TextFont.SBS.Button);
+            WinformGUIInvoke.SetText(this.button_ClrScan, Configure.Text.SBS.ClrScan);
+            WinformGUIInvoke.SetFont(this.button_ClrScan, Configure.TextFont.SBS.Button);
         }
 
         public bool IsEnabled
