@@ -16,12 +16,16 @@ namespace Fennovel.BP.SmartBattery
         public static bool IsScaningCurrent = true;
         public static bool IsChanConfigEnable = true;
 
+        private MenuStrip menuStrip1;
+        private ToolStripMenuItem toolStripMenuItem_Option;
+        private ToolStripMenuItem toolStripMenuItem_Language;
         private FlowLayoutPanel panel_MenuButton;
         private Panel panel_Page;
         private StatusStrip statusStrip1;
         private ToolStripStatusLabel toolStripStatusLabel_USB;
 
         private readonly List<Action> listHideAll = new List<Action>();
+        private readonly List<Action> listUpdateLanguage = new List<Action>();
 
         public MainForm()
         {
@@ -30,24 +34,51 @@ namespace Fennovel.BP.SmartBattery
             Text = Configure.Version.Software.Name + " " + Configure.Version.Software.ID;
             toolStripStatusLabel_USB.Text = USB.GetStatus(CurrentChanIndex);
             USBDriver.SetUSBStatus1 += SetUSBStatus;
+            foreach (LANGUAGE lang in Enum.GetValues(typeof(LANGUAGE)))
+                toolStripMenuItem_Language.DropDownItems.Add(new ToolStripMenuItem(LANG.GetLangure_String(lang), null, toolStripMenuItem_LanguageItem_Click) { Tag = lang });
 
-            AddPage(Configure.Text.MainForm.Button.Register, true, new Form_SBS(CurrentChanIndex), Form_SBS.HideAll, () => Form_SBS.GetSelectForm(CurrentChanIndex));
+            var form_SBS = new Form_SBS(CurrentChanIndex);
+            AddPage(() => Configure.Text.MainForm.Button.Register, true, form_SBS, Form_SBS.HideAll, () => Form_SBS.GetSelectForm(CurrentChanIndex), form_SBS.UpdateLanguage);
 
             var form_Calibrate = new Form_Calibrate(CurrentChanIndex);
             Calibration.ProBar1 += form_Calibrate.ProgressBar1_SetValue;
             Calibration.ProBar2 += form_Calibrate.ProgressBar2_SetValue;
-            AddPage(Configure.Text.MainForm.Button.Calibrate, Configure.GUI.Visible.MenuButton.Calibrate, form_Calibrate, Form_Calibrate.HideAll, () => Form_Calibrate.GetSelectForm(CurrentChanIndex));
+            AddPage(() => Configure.Text.MainForm.Button.Calibrate, Configure.GUI.Visible.MenuButton.Calibrate, form_Calibrate, Form_Calibrate.HideAll, () => Form_Calibrate.GetSelectForm(CurrentChanIndex), form_Calibrate.UpdateLanguage);
 
             var form_PRO = new Form_PRO();
-            form_PRO.UpdateLanguage();
-            AddPage(Configure.Text.MainForm.Button.AdvancedComm, Configure.GUI.Visible.MenuButton.Pro, form_PRO, Form_PRO.HideAll, () => Form_PRO.GetSelectForm(CurrentChanIndex));
+            AddPage(() => Configure.Text.MainForm.Button.AdvancedComm, Configure.GUI.Visible.MenuButton.Pro, form_PRO, Form_PRO.HideAll, () => Form_PRO.GetSelectForm(CurrentChanIndex), form_PRO.UpdateLanguage);
 
-            AddPage(Configure.Text.MainForm.Button.Monitor, Configure.GUI.Visible.MenuButton.Monitor, new Form_Monitor(SetChannelIndex), Form_Monitor.HideAll, () => Form_Monitor.GetSelectForm(CurrentChanIndex));
+            var form_Monitor = new Form_Monitor(SetChannelIndex);
+            AddPage(() => Configure.Text.MainForm.Button.Monitor, Configure.GUI.Visible.MenuButton.Monitor, form_Monitor, Form_Monitor.HideAll, () => Form_Monitor.GetSelectForm(CurrentChanIndex), form_Monitor.UpdateLanguage);
 
             Form_Chart.ProBar1 += (index, length) => statusStrip1.SetText(0, Configure.Text.MainForm.Button.Graph + ": " + (index * 100 / length) + "%");
-            AddPage(Configure.Text.MainForm.Button.Graph, Configure.GUI.Visible.MenuButton.Chart, new Form_Chart(), Form_Chart.HideAll, () => Form_Chart.GetSelectForm(CurrentChanIndex));
+            AddPage(() => Configure.Text.MainForm.Button.Graph, Configure.GUI.Visible.MenuButton.Chart, new Form_Chart(), Form_Chart.HideAll, () => Form_Chart.GetSelectForm(CurrentChanIndex), null);
 
-            AddPage(Configure.Text.MainForm.Button.MTools, Configure.GUI.Visible.MenuButton.MTools, new Form_MTools(), Form_MTools.HideAll, () => Form_MTools.GetSelectForm(CurrentChanIndex));
+            var form_MTools = new Form_MTools();
+            AddPage(() => Configure.Text.MainForm.Button.MTools, Configure.GUI.Visible.MenuButton.MTools, form_MTools, Form_MTools.HideAll, () => Form_MTools.GetSelectForm(CurrentChanIndex), form_MTools.UpdateLanguage);
+
+            UpdateLanguage();
+        }
+
+        /// <summary>
+        /// Option → Language: 切换语言, 保存选择 (重启后有效), 并更新各处文字
+        /// </summary>
+        private void toolStripMenuItem_LanguageItem_Click(object sender, EventArgs e)
+        {
+            var lang = (LANGUAGE)((ToolStripMenuItem)sender).Tag;
+            Configure.Language = lang;
+            Program.SetConfigValue(LANG.ConfigTitle, LANG.GetLangure_String(lang));
+            UpdateLanguage();
+        }
+
+        public void UpdateLanguage()
+        {
+            menuStrip1.Font = Configure.TextFont.MainForm.MenuStrip;
+            toolStripMenuItem_Option.Text = Configure.Text.MainForm.Menu.Option.Title;
+            toolStripMenuItem_Language.Text = Configure.Text.MainForm.Menu.Option.Language;
+            foreach (ToolStripMenuItem item in toolStripMenuItem_Language.DropDownItems)
+                item.Checked = (LANGUAGE)item.Tag == Configure.Language;
+            listUpdateLanguage.ForEach(update => update());
         }
 
         /// <summary>
@@ -68,7 +99,7 @@ namespace Fennovel.BP.SmartBattery
         /// <summary>
         /// 加入一个子页面与其菜单按钮: 页面嵌入panel_Page, 按钮按Configure的可见设定显示
         /// </summary>
-        private void AddPage(string text, bool isVisible, Form page, Action hideAll, Func<Form> getSelectForm)
+        private void AddPage(Func<string> text, bool isVisible, Form page, Action hideAll, Func<Form> getSelectForm, Action updateLanguage)
         {
             page.TopLevel = false;
             page.Parent = panel_Page;
@@ -78,8 +109,6 @@ namespace Fennovel.BP.SmartBattery
 
             var button = new Button()
             {
-                Text = text,
-                Font = Configure.TextFont.MainForm.MenuButton,
                 BackColor = Configure.Color.MenuButton,
                 Size = new Size(120, 40),
                 Visible = isVisible,
@@ -92,16 +121,40 @@ namespace Fennovel.BP.SmartBattery
                 getSelectForm().Show();
             };
             panel_MenuButton.Controls.Add(button);
+            listUpdateLanguage.Add(() =>
+            {
+                button.Text = text();
+                button.Font = Configure.TextFont.MainForm.MenuButton;
+                updateLanguage?.Invoke();
+            });
         }
 
         private void InitializeComponent()
         {
+            this.menuStrip1 = new MenuStrip();
+            this.toolStripMenuItem_Option = new ToolStripMenuItem();
+            this.toolStripMenuItem_Language = new ToolStripMenuItem();
             this.panel_MenuButton = new FlowLayoutPanel();
             this.panel_Page = new Panel();
             this.statusStrip1 = new StatusStrip();
             this.toolStripStatusLabel_USB = new ToolStripStatusLabel();
+            this.menuStrip1.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.SuspendLayout();
+            // 
+            // menuStrip1
+            // 
+            this.menuStrip1.Items.Add(this.toolStripMenuItem_Option);
+            this.menuStrip1.Name = "menuStrip1";
+            // 
+            // toolStripMenuItem_Option
+            // 
+            this.toolStripMenuItem_Option.DropDownItems.Add(this.toolStripMenuItem_Language);
+            this.toolStripMenuItem_Option.Name = "toolStripMenuItem_Option";
+            // 
+            // toolStripMenuItem_Language
+            // 
+            this.toolStripMenuItem_Language.Name = "toolStripMenuItem_Language";
             // 
             // panel_MenuButton
             // 
@@ -126,8 +179,12 @@ namespace Fennovel.BP.SmartBattery
             this.Controls.Add(this.panel_Page);
             this.Controls.Add(this.panel_MenuButton);
             this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
             this.Name = "MainForm";
             this.StartPosition = FormStartPosition.CenterScreen;
+            this.menuStrip1.ResumeLayout(false);
+            this.menuStrip1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);

@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.Security.Principal;
 using System.Windows.Forms;
 using Fennovel.BP.SmartBattery.MetaData;
 using Fennovel.BP.SmartBattery.USBCOM;
@@ -54,11 +53,6 @@ namespace Fennovel.BP.SmartBattery
             config.AppSettings.Settings.Remove(key);
             config.AppSettings.Settings.Add(key, value);
             config.Save(ConfigurationSaveMode.Modified);
-        }
-
-        public static bool IsAdministrator()
-        {
-            return new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
         }
     }
 }
