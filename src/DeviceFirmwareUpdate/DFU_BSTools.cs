@@ -119,7 +119,9 @@ namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate
                     return ERRORCODE.USBFWVerErr.ToString();
                 case ERRORCODE.USBResetErr:
                     return ERRORCODE.USBResetErr.ToString();
-                default:    //ERRORCODE.USBConnectionErr
+                case ERRORCODE.USBConnectionErr:
+                    return ERRORCODE.USBConnectionErr.ToString();
+                default:
                     throw new ArgumentException($"ErrorCode ain't supported!");
             }
         }
@@ -185,7 +187,7 @@ namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate
                         b_Len = Math.Min(firmware.Length - FWOff, ProgramLen);
                         if (b_Len % BagLen != 0) { b_Len = (b_Len / BagLen + 1) * BagLen; }
 
-                        flag = driver.Program(addr, ProgramLen, ref firmware, FWOff);
+                        flag = driver.Program(addr, b_Len, ref firmware, FWOff);
                         if (!flag)
                         {
                             errorCode = ERRORCODE.USBFWProgramErr;
