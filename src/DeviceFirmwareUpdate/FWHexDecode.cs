@@ -60,7 +60,7 @@ namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate
             int len = endAdr - startAdr;
 
             iap = new IAP_DataBase() { Address = startAdr, Length = len, Data = new byte[len] };
-            Buffer.BlockCopy(writeBuf, 0, iap.Data, 0, len);
+            Buffer.BlockCopy(writeBuf, startAdr, iap.Data, 0, len);
         }
 
         public static void HexFileDecode(string filename, ref IAP_DataBase iap)
