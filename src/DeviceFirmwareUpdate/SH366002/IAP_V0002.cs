@@ -668,7 +668,8 @@ namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.SH366002
             IAP002_V0002 ReadErrorState = IAP002_V0002.Create(IAPCMD002.ReadErrorFlag, channelIndex, TWIADR);
             IAP002_V0002 SetErrorState = IAP002_V0002.Create(IAPCMD002.SetErrorFlag, channelIndex, TWIADR);
 
-            SetFlashcon_002.DoCommand(iap);
+            if (!SetFlashcon_002.DoCommand(iap))
+                throw new Exception(exheader + " Set Flashcon Fail!");
 
             int Remain = Config.StartAddr + Firmware.Length;
             int ProLen = 0;//每次烧写的字节数
@@ -933,7 +934,8 @@ namespace Fennovel.BP.SmartBattery.DeviceFirmwareUpdate.SH366002
                     hw.Clear();
                     hw.Append(string.Format("/*0x{0:X8}*/ ", addr));
                     iap.Address = addr;
-                    iapcmd.DoCommand(iap);
+                    if (!iapcmd.DoCommand(iap))
+                        throw new Exception(string.Format("Read Flash Fail at 0x{0:X4}", addr));
 
                     for (int j = 2; j < iap_steplen + 2; j++)
                     {
