@@ -248,7 +248,7 @@ namespace Fennovel.BP.Utility.SHA
 
             Array.Copy(buf_key, 0, buf1, 2, buf_key.Length);
 
-            ret = sha_usb.Write(ChannelIndex, 0x3E, buf1);
+            ret &= sha_usb.Write(ChannelIndex, 0x3E, buf1);
 
             int a = buf1.Sum(x => x);
             a = (byte)(a);
@@ -257,7 +257,7 @@ namespace Fennovel.BP.Utility.SHA
             buf[0] = (byte)(a);
 
             buf[1] = (byte)(buf1.Length + 2);
-            ret = sha_usb.Write(ChannelIndex, 0x60, buf);
+            ret &= sha_usb.Write(ChannelIndex, 0x60, buf);
 
             Thread.Sleep(TimeSpan.FromMilliseconds(200));
 
