@@ -106,7 +106,7 @@ namespace Fennovel.BP.SmartBattery.Functional
             Pattern<T> pattern = header;
             while (pattern.hasNext)
             {
-                var result = pattern?.func?.Invoke(pattern.value);
+                var result = pattern?.func?.Invoke(header.value);
                 if (result is null || (bool)result)
                 {
                     break;
@@ -117,7 +117,7 @@ namespace Fennovel.BP.SmartBattery.Functional
             {
                 pattern.action(pattern.value);
             }
-            return pattern;
+            return pattern.hasNext ? pattern.next : pattern;
         }
     }
 
