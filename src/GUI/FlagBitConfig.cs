@@ -331,7 +331,7 @@ namespace Fennovel.BP.SmartBattery.GUI
                     break;
                 }
             }
-            if (bSearchFlag == true)
+            if ((bSearchFlag == true) && (iFlagDefineListIndex >= 0))
             {
                 FlagStruct[iFlagDefineListIndex].setBitState(tempBool);
                 gridView.Rows[icelRow].Cells[icelColumn].Value = FlagStruct[iFlagDefineListIndex].getBitName();/*overwrite Datagridview Cell*/
