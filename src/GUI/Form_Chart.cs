@@ -579,7 +579,13 @@ namespace Fennovel.BP.SmartBattery.GUI {
             button_ChartPlotOpenLog.Enabled = true;
         }
         async private void Chart_LoadLog(string FileName) {
-            await Chart_LoadLog1(FileName);
+            try {
+                await Chart_LoadLog1(FileName);
+            } catch (Exception ex) {
+                MessageBox.Show(ex.Message);
+                LeaveBusyState();
+                return;
+            }
             CacheUnit.GenerateDictionary();
             GridViewFormat = new List<GridViewConfig>();
             dataGridView_ChartPlot.ColumnCount = 0;
@@ -607,6 +613,7 @@ namespace Fennovel.BP.SmartBattery.GUI {
             dataGridView_ChartPlot.SelectionMode = DataGridViewSelectionMode.FullColumnSelect;
             dataGridView_ChartPlot.MultiSelect = true;
             await Task.Run(()=>GC.Collect());
+            LeaveBusyState();
         }
         private Task Chart_LoadLog1(string FileName) {
             FileInfo fileInfo = new FileInfo(FileName);
@@ -710,7 +717,6 @@ namespace Fennovel.BP.SmartBattery.GUI {
                 string s = fileDlg.FileName;
                 comboBox_ChartPlot.Text = fileDlg.FileName;
                 Chart_LoadLog(s);
-                LeaveBusyState();
             }
         }
         private void comboBox_ChartPlot_KeyDown(object sender, KeyEventArgs e) {
@@ -718,7 +724,7 @@ namespace Fennovel.BP.SmartBattery.GUI {
                 EnterBusyState();
                 string s = comboBox_ChartPlot.Text;
                 if (s.LastIndexOf('.') != -1) Chart_LoadLog(s);
-                LeaveBusyState();
+                else LeaveBusyState();
             }
         }
         // Data Grid
