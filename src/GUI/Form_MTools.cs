@@ -369,6 +369,10 @@ namespace Fennovel.BP.SmartBattery.GUI
                 {
                     action_success = false;
                 }
+                catch (OverflowException)
+                {
+                    action_success = false;
+                }
                 finally
                 {
                     if (action_success == false)
