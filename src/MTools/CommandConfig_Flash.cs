@@ -9,11 +9,9 @@ namespace Fennovel.BP.SmartBattery.MTools
     {
         public CommandConfig_Flash(string Name, UInt16 CMD, MCMPType CMPType,
             string MaxValue, string MinValue, string DefValue, int LCDDisplay = -1, int CheckError = -1)
-            : base(Name, MCMDType.FLASH, CMD, CMPType,  MaxValue,MinValue,DefValue, LCDDisplay, CheckError)
+            : base(Name, MCMDType.FLASH, CMD, CMPType,  MaxValue,MinValue,DefValue, LCDIndex_Flash, ErrCode_Flash)
         {
             _checkFlag = CheckFlagGroup.DefValueErr;
-            CheckError = ErrCode_Flash;
-            LCDDisplay = LCDIndex_Flash;
         }
 
         public CommandConfig_Flash(FactoryData factory) : base(factory, MCMDType.FLASH)
