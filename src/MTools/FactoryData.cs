@@ -26,7 +26,7 @@ namespace Fennovel.BP.SmartBattery.MTools
          
         public FactoryData(string str)  //从STring进行初始化
         {
-            Dictionary<string, string> dic = str.Split(new char[] { '\n' }).Select(x => x.Split(new char[] { '=' })).ToDictionary(y => y.ElementAt(0), y => y.ElementAt(1));
+            Dictionary<string, string> dic = str.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(new char[] { '=' })).ToDictionary(y => y.ElementAt(0), y => y.ElementAt(1));
             data.HubCommand = uint.Parse(dic[StrName.HubCommand], System.Globalization.NumberStyles.HexNumber);
             data.CMPTypeID = Int16.Parse(dic[StrName.CMDIDType], System.Globalization.NumberStyles.HexNumber);
             Length = UInt16.Parse(dic[StrName.Length], System.Globalization.NumberStyles.HexNumber);
