@@ -130,21 +130,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
         }
         public virtual bool DoCalibrate(string chipValue, string inputValue, int key)
         {
-            List<Calibration> listCalibrate = dict[channelIndex].dictCaliCMD.Where(dictobj => dictobj.Value.selected).Select(dictobj => dictobj.Value).ToList();
-            int total = listCalibrate.Count;
-            int i = 0;
-            bool ret = false;
-            if (total == 0) return true;
-            foreach (Calibration cal in listCalibrate)
-            {
-                ret = cal.m_usb.Write(0, cal.buf);
-                if (!ret) break;
-                Thread.Sleep(20);
-                ProBar2(i++, total);
-            }
-            if (ret) Thread.Sleep(100);
-            ProBar2(total, total);
-            return ret;
+            return DoCalibrate(chipValue, inputValue);
         }
         public virtual bool DoCalibrate(string chipValue, string inputValue)
         {
