@@ -107,7 +107,10 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 case DEVICE_ID.SH366003:
                     {
                         string version = "[FlashData]\r\n";
-                        version += $"AFIWriteChecksum=0x{checksum.Value:X4}";
+                        if (checksum.HasValue)
+                        {
+                            version += $"AFIWriteChecksum=0x{checksum.Value:X4}";
+                        }
                         return version;
                     }
 
