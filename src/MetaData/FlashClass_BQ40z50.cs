@@ -28,7 +28,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
             int Addr_Min = data.EnumFlashListAFI().Min(x => x.GetCommand());
             Addr_Min = (Addr_Min / 32) << 5;
             int Addr_Max = data.EnumFlashListAFI().Max(x => x.GetCommand());
-            if ((Addr_Max % 32) != 0) Addr_Max += 32;
+            Addr_Max += 32;
             Addr_Max = (Addr_Max / 32) << 5;
             int count = 0;
             for (ushort i = (ushort)Addr_Min; i < Addr_Max; i += 32)
