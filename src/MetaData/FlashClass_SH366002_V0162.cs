@@ -536,6 +536,10 @@ namespace Fennovel.BP.SmartBattery.MetaData
             finally
             {
                 FlashClass.ClearAllClassStatus();
+                if (_isChipSealed)
+                {
+                    if (Communicator.WriteWord(channelIndex, 0, 0x20)) Thread.Sleep(250);
+                }
 
                 FlashClass.SetScanEnable(channelIndex, true);
             }
