@@ -293,13 +293,13 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 if (regionSBSsSelected)
                 {
-                    Communicator.WriteWord(0x00, 0x94);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x94);
                     System
                         .Threading
                         .Thread
                         .Sleep(50);
-                    Communicator.WriteWord(0x00, 0x464C);
-                    Communicator.WriteWord(0x00, 0x5342);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x464C);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x5342);
                     System
                         .Threading
                         .Thread
@@ -308,13 +308,13 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 if (regionOnchipsSelected)
                 {
-                    Communicator.WriteWord(0x00, 0x94);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x94);
                     System
                         .Threading
                         .Thread
                         .Sleep(50);
-                    Communicator.WriteWord(0x00, 0x464C);
-                    Communicator.WriteWord(0x00, 0x4F4E);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x464C);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x4F4E);
                     System
                         .Threading
                         .Thread
@@ -389,19 +389,19 @@ namespace Fennovel.BP.SmartBattery.MetaData
             var cids = FlashClass.EnumAllClasses().Where(fc => fc.IsClassSelected).Select(fc => fc.ClassID);
             if (cids.Any(id => FlashClass.IsOnSBSClass(id)))
             {
-                Communicator.WriteWord(0x00, 0x94);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x94);
                 Thread.Sleep(50);
-                Communicator.WriteWord(0x00, 0x464C);
-                Communicator.WriteWord(0x00, 0x5342);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x464C);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x5342);
                 Thread.Sleep(50);
             }
 
             if (cids.Any(id => FlashClass.IsOnchipClass(id) && !FlashClass.IsOnSBSClass(id)))
             {
-                Communicator.WriteWord(0x00, 0x94);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x94);
                 Thread.Sleep(50);
-                Communicator.WriteWord(0x00, 0x464C);
-                Communicator.WriteWord(0x00, 0x4F4E);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x464C);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x4F4E);
                 Thread.Sleep(50);
             }
 
