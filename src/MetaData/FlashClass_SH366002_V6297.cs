@@ -465,6 +465,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
         protected override Boolean MassProductionRewrite_1(Int32 channelIndex, Boolean isITEnable = false,
                                     Action<string> statusNotify = null, ProgressBarDelegate<long> proBar = null)
         {
+            bool isSealed = false;
             try
             {
                 SetScanEnable(channelIndex, false);                                     //Disable communication polling
@@ -482,8 +483,9 @@ namespace Fennovel.BP.SmartBattery.MetaData
                     return true;
                 }
                 statusNotify?.Invoke("Diagnose chip...");
+                isSealed = Communicator.IsChipSealed(channelIndex);
                 proBar?.Invoke(0, 100);
-                if (Communicator.IsChipSealed(channelIndex))                            // Unsealed Chip 
+                if (isSealed)                            // Unsealed Chip 
                 {
                     if (!Communicator.UnsealChip(channelIndex))
                         goto Fail;
@@ -560,6 +562,13 @@ namespace Fennovel.BP.SmartBattery.MetaData
             finally
             {
                 FlashClass.ClearAllClassStatus();                     //Clear all classes' selected sign
+                if (isSealed)
+                {
+                    if (Communicator.WriteWord(channelIndex, 0, Control_Seal))
+                    {
+                        Thread.Sleep(250);
+                    }
+                }
                 SetScanEnable(channelIndex, true);          //Enable communication polling
             }
         }
