@@ -161,11 +161,11 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 
                 Util.Delay(TimeSpan.FromMilliseconds(20));
 
-                usb.Read(channelIndex, GetClassID(), (byte)buf.Length, GetClassOffset(), ref buf);
+                bool bRead = usb.Read(channelIndex, GetClassID(), (byte)buf.Length, GetClassOffset(), ref buf);
                 data.SetBuffer(buf,0, buf.Length);
                 value = data.GetStringFromBuffer();
                 
-                if (value != strin) updateStatus = FlashUpdateStatus.ValueChangeFail;
+                if (!bRead || value != strin) updateStatus = FlashUpdateStatus.ValueChangeFail;
                 else updateStatus = FlashUpdateStatus.Normal;
                 errMessage = "";
             }
