@@ -152,6 +152,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
             this.Offset = flash.Offset;
             this.Value = flash.Value;
             this.Endian = flash.Endian;
+            this.Access = flash.Access;
         }
 
 
@@ -685,7 +686,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
         public override string GetStringFromValue()
         {
             if (Value == null) return "";
-            double num = Convert.ToDouble(buffer);
+            double num = BitConverter.ToSingle(Endian == ENDIAN.Little ? buffer : buffer.Reverse().ToArray(), 0);
             return num.ToString(s_Fmt);
         }
         public override int GetByteCount() => 4;
@@ -722,9 +723,9 @@ namespace Fennovel.BP.SmartBattery.MetaData
             Value = (uint)BitConverter.ToInt32(BitConverter.GetBytes(input), 0);
 
             if (endian == ENDIAN.Big)
-                buffer = BitConverter.GetBytes((int)Value).Reverse().ToArray();
+                buffer = BitConverter.GetBytes((int)(uint)Value).Reverse().ToArray();
             else
-                buffer = BitConverter.GetBytes((int)Value);
+                buffer = BitConverter.GetBytes((int)(uint)Value);
             return flag;
         }
     }
