@@ -61,14 +61,22 @@ namespace Fennovel.BP.SmartBattery.MetaData
             //1就是5.5mA
             //2就是7.5mA
             //3就是9.5mA
-            int iValue;
-            var tryRes = int.TryParse(sValue, out iValue);
+            double iValue;
+            var tryRes = double.TryParse(sValue, out iValue);
             if (!tryRes)
             {
-                iValue = int.MinValue;
+                if (checkOption.HasFlag(FlashCheckOption.Warn))
+                {
+                    this.OutofRange(this.MaxValue.Value, this.MinValue.Value);
+                }
+                return false;
             }
 
-            if (iValue >= 9)
+            if (iValue == 1 || iValue == 2 || iValue == 3)
+            {
+                this.Value = (int)iValue;
+            }
+            else if (iValue >= 9)
             {
                 this.Value = 3;
             }
