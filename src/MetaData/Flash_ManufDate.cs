@@ -72,6 +72,10 @@ namespace Fennovel.BP.SmartBattery.MetaData
             {
                 D = 1;
             }
+            else if (D > (uint)DateTime.DaysInMonth((int)K, (int)M))
+            {
+                D = (uint)DateTime.DaysInMonth((int)K, (int)M);
+            }
 
             var date = new DateTime((int)K, (int)M, (int)D);
             string sResult = date.ToString("yyyy-MM-dd");
@@ -91,7 +95,15 @@ namespace Fennovel.BP.SmartBattery.MetaData
         {
             //日期存储格式是16位数的，从后向前，5位为表示日，前4位表示月，前7位表示年份（例如：2016年那么就是2016-1980 = 36）
 
-            DateTime date = Convert.ToDateTime(sValue);
+            DateTime date;
+            if (!DateTime.TryParse(sValue, out date))
+            {
+                if (checkOption.HasFlag(FlashCheckOption.Warn))
+                {
+                    this.OutofRange((ushort)this.MaxValue, (ushort)this.MinValue);
+                }
+                return false;
+            }
             //定义32位的中间变量,高位在前，低位在后
             uint year = (uint)(date.Year);
             uint month = (uint)(date.Month);
