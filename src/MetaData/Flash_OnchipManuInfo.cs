@@ -84,8 +84,12 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
             tryRes = byte.TryParse(strArr[0], out _OMembers);
 
-            if (!tryRes)
+            if (!tryRes || strArr.Length < 2)
             {
+                if (checkOption.HasFlag(FlashCheckOption.Warn))
+                {
+                    this.OutofRange(this.MaxValue.Value, this.MinValue.Value);
+                }
                 return false;
             }
 
