@@ -77,18 +77,21 @@ namespace Fennovel.BP.SmartBattery.MetaData
             }
             if (d == double.MinValue)
             {
+                tryRes = false;
+                d = this.MinValue.Value / 3800d;
                 if (checkOption.HasFlag(FlashCheckOption.Warn))
                 {
                     this.OutofRange(this.MaxValue.Value / 3800d, this.MinValue.Value / 3800d);
                 }
             }
 
-            var x = (short)(d * 3800);
+            var scaled = d * 3800;
+            var x = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, scaled));
 
-            if (x > (short)this.MaxValue || x < (short)this.MinValue)
+            if (scaled > (short)this.MaxValue || scaled < (short)this.MinValue)
             {
                 tryRes = false;
-                x = x > (short)this.MaxValue ? (short)this.MaxValue : (short)this.MinValue;
+                x = scaled > (short)this.MaxValue ? (short)this.MaxValue : (short)this.MinValue;
                 if (checkOption.HasFlag(FlashCheckOption.Warn))
                 {
                     this.OutofRange(this.MaxValue.Value / 3800d, this.MinValue.Value / 3800d);
