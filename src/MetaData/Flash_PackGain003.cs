@@ -35,11 +35,12 @@ namespace Fennovel.BP.SmartBattery.MetaData
       if (value == Double.MinValue)
         if (checkOption.HasFlag(FlashCheckOption.Warn))
           OutofRange(MaxValue.Value / 3800d, MinValue.Value / 3800d);
-      short writevalue = (short)(value * 3800);
-      if (writevalue > (short)MaxValue.Value || writevalue < (short)MinValue.Value)
+      double scaled = value * 3800;
+      short writevalue = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, scaled));
+      if (scaled > (short)MaxValue.Value || scaled < (short)MinValue.Value)
       {
         result = false;
-        if (writevalue > (short)MaxValue.Value)
+        if (scaled > (short)MaxValue.Value)
           writevalue = (short)MaxValue.Value;
         else
           writevalue = (short)MinValue.Value;
@@ -102,7 +103,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
       if ((rv & 0x1) != 0)
         rv += 2;
       rv >>= 1;
-      hr = CheckRange(ref rv, (uint)MaxValue.Value, (uint)MinValue.Value, checkOption);
+      hr = CheckRange(ref rv, (uint)MaxValue.Value, (uint)MinValue.Value, checkOption) && hr;
       if (rv > (uint)MaxValue.Value)
         rv = (uint)MaxValue.Value;
       else if (rv < (uint)MinValue.Value)
