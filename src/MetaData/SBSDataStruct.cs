@@ -520,6 +520,24 @@ namespace Fennovel.BP.SmartBattery.MetaData
             if (str_SBSSOC == null)
                 str_SBSSOC = new List<string>();
             str_SBSSOC.Add("");
+            if (str_Cell1Voltage == null)
+                str_Cell1Voltage = new List<string>();
+            str_Cell1Voltage.Add("");
+            if (str_Cell2Voltage == null)
+                str_Cell2Voltage = new List<string>();
+            str_Cell2Voltage.Add("");
+            if (str_BatteryVoltage == null)
+                str_BatteryVoltage = new List<string>();
+            str_BatteryVoltage.Add("");
+            if (str_PackVoltage == null)
+                str_PackVoltage = new List<string>();
+            str_PackVoltage.Add("");
+            if (str_InternalTemper == null)
+                str_InternalTemper = new List<string>();
+            str_InternalTemper.Add("");
+            if (str_TS1Temper == null)
+                str_TS1Temper = new List<string>();
+            str_TS1Temper.Add("");
         }
 
         public static void SetCurrent(Int32 index, String str)
