@@ -348,7 +348,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.BulkCOM
                 result = bcmd_WRITEINC.StartInvoke(Command, Data);
                 Thread.Sleep(5);
                 bool tempres = false;
-                result = BulkCMD_Base.GetCOMStatus(USBSubChannel, out tempres);
+                result &= BulkCMD_Base.GetCOMStatus(USBSubChannel, out tempres);
                 if (result)
                 {
                     break;
@@ -373,7 +373,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.BulkCOM
                 result = bcmd_WRITEINC.StartInvoke(Command, Data);
                 Thread.Sleep(5);
                 bool tempres = false;
-                result = BulkCMD_Base.GetCOMStatus(USBSubChannel, out tempres);
+                result &= BulkCMD_Base.GetCOMStatus(USBSubChannel, out tempres);
                 if (result)
                 {
                     break;
