@@ -53,6 +53,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.BulkCOM.DeviceFirmwareUpdate
     internal class USBDFU_ReadFWVer : USBCMD_DFU
     {
         private UInt16 FWVer = 0xFF_FF;
+        public UInt16 FirmwareVersion { get { return FWVer; } }
         public USBDFU_ReadFWVer()
         {
             m_cmd |= 0x80;
@@ -161,12 +162,12 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.BulkCOM.DeviceFirmwareUpdate
             m_cmdBuffer[4] = (byte)(address >> 8);
             m_cmdBuffer[5] = (byte)(address & 0xFF);
 
-            Array.Clear(DataIn,0,DataIn.Length);
+            Array.Clear(DataIn, (int)Index, 64);
             Array.Clear(DataOut, 0, DataOut.Length);
             bool ret = StartInvoke1(true);
             if (ret)
             { 
-                Array.Copy(m_dataBuffer, 0, DataIn, 0, 64);
+                Array.Copy(m_dataBuffer, 0, DataIn, Index, 64);
                 Array.Copy(m_dataBuffer, 0, DataOut, 0, 64);
             }
             return ret;
