@@ -245,7 +245,8 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.HIDCOM
                             WriteCmd[6] = 0; //writelen
                             WriteCmd[7] = 1;
 
-                            if (!Hid_WriteOperation(8, WriteCmd))
+                            bReturn = Hid_WriteOperation(8, WriteCmd);
+                            if (!bReturn)
                             {
                                 System.Threading.Thread.Sleep(delay_ms);
                             }
