@@ -356,7 +356,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.HIDCOM
                             }
                             else
                             {
-                                byte rtn = (byte)(data.Length);
+                                byte rtn = WriteCmd[14];
 
                                 if (TWIErr_R(ReadCmd[rtn + 1]) != ErrCode_R.OK)
                                 {   //error code check
@@ -364,7 +364,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.HIDCOM
                                 }
                                 else
                                 {
-                                    Array.Copy(ReadCmd, 1, data, 0, data.Length);
+                                    Array.Copy(ReadCmd, 1, data, 0, rtn);
 
                                     Thread.Sleep(1);
 
