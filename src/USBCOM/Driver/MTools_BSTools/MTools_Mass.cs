@@ -13,7 +13,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.MTools_BSTools
         }
 
         public MTools_Mass(int index) : base(index) { }
-        public MTools_Mass(int index,ushort pid) : base(index,0) { }
+        public MTools_Mass(int index,ushort pid) : base(index,pid) { }
         public override int SectorLength { get { return 2048; } }
         public override int AppStartAddress { get { return 0x8008000; } }
         public override int FlashLength { get { return 0x78000; } }
