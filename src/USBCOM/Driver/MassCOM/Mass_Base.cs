@@ -116,7 +116,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.MassCOM{
                 this.SN = usb_sn;
                 ret = OpenDevice();
             }
-            return true;
+            return ret;
         }
 
         public override HUBType HubType
