@@ -160,7 +160,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Driver.MassCOM
                                 app.ToBuffer(ref buffer); int sz;
                                 errorCode = usbWriter.Write(buffer, timeout, out sz);
                                 ret = errorCode == ErrorCode.None;
-                                var wait = base.WAIT;
+                                var wait = WAIT;
                                 System.Threading.Thread.Sleep(wait);
                                 if (!ret) continue;
 
