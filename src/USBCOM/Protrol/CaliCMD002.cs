@@ -146,7 +146,9 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                     }
                 } while (false);
 
-                state = protrolWrite.DoCommand1(t, CMD_ExitCalibrate);
+                USB_STATE exitState = protrolWrite.DoCommand1(t, CMD_ExitCalibrate);
+                if (state == USB_STATE.OK)
+                    state = exitState;
 
                 System.Threading.Thread.Sleep(120);
 
@@ -224,9 +226,16 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                         if (false == hasBCA(CS))
                             break;
                     }
+
+                    if (retry < 0)
+                    {
+                        state = USB_STATE.ICRespondErr;
+                    }
                 } while (false);
 
-                state = protrolWrite.DoCommand1(t, CMD_ExitCalibrate);
+                USB_STATE exitState = protrolWrite.DoCommand1(t, CMD_ExitCalibrate);
+                if (state == USB_STATE.OK)
+                    state = exitState;
 
                 System.Threading.Thread.Sleep(120);
             }
