@@ -86,6 +86,12 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                     return state;
                 }
 
+                if (false == t.LockUSB())
+                {
+                    state = USB_STATE.EnterLockErr;
+                    return state;
+                }
+
                 t.SetSlaveAddress(Configure.Parasite_TWIADR);
 
                 if (false == LinkDrive.DoCommand(t))
@@ -152,6 +158,12 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                 if (t == null)
                 {
                     state = USB_STATE.DriverNullErr;
+                    return state;
+                }
+
+                if (false == t.LockUSB())
+                {
+                    state = USB_STATE.EnterLockErr;
                     return state;
                 }
 
