@@ -55,7 +55,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
             if (USB_STATE.OK != protrolReadControlStatus2.DoCommand1(t, (ushort)0x75, ref dataReceive))
                 return false;
 
-            if (checksum2 != dataReceive[0] || checksum1 == dataReceive[1])
+            if (checksum2 != dataReceive[0] || checksum1 != dataReceive[1])
                 return false;
 
             return true;
