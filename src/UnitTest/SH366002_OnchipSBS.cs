@@ -160,7 +160,7 @@ namespace Fennovel.BP.SmartBattery.UnitTest {
 
         private int GenerateControlContent(int command) {
             int num = 0;
-            int cmd = GetPriority(command);
+            int cmd = GetPriority(command & ~CONFLG_SS);
             if (cmd == CONFLG_Clone) num = GenerateControlClone();
             else if (cmd == CONFLG_XData) num = dictXData.GetRandomKey();
             else if (cmd == CONFLG_Flash) num = dictFlash.GetRandomKey();
@@ -172,7 +172,7 @@ namespace Fennovel.BP.SmartBattery.UnitTest {
 
         private int GenerateSBSContent(int command) {
             int num = 0;
-            int cmd = GetPriority(command);
+            int cmd = GetPriority(command & ~CONFLG_SS);
             if (cmd == CONFLG_Clone) num = GenerateSBSClone();
             else if (cmd == CONFLG_XData) num = dictXData.GetRandomKey();
             else if (cmd == CONFLG_Flash) num = dictFlash.GetRandomKey();
