@@ -75,7 +75,7 @@ namespace Fennovel.BP.SmartBattery.Utility
                 throw new ArgumentException("Index must between 0 ~ 2");
             }
 
-            return (ushort)(RotShiftRight(interger_u32, (2 - index) * 16) & 0xffff);
+            return (ushort)(RotShiftRight(interger_u32, (2 - index) * 8) & 0xffff);
         }
         
         #endregion
@@ -350,7 +350,7 @@ namespace Fennovel.BP.SmartBattery.Utility
                 return new String('0', strLen - binary.Length) + binary;
             }
             else if(binary.Length > strLen) {
-                return binary.Substring(strLen - binary.Length, strLen);
+                return binary.Substring(binary.Length - strLen, strLen);
             }
             else {
                 return binary;
@@ -673,7 +673,7 @@ namespace Fennovel.BP.SmartBattery.Utility
                 return new String('0', strLen - binary.Length) + binary;
             }
             else if (binary.Length > strLen) {
-                return binary.Substring(strLen - binary.Length, strLen);
+                return binary.Substring(binary.Length - strLen, strLen);
             }
             else {
                 return binary;
@@ -813,7 +813,7 @@ namespace Fennovel.BP.SmartBattery.Utility
                 return new String('0', strLen - binary.Length) + binary;
             }
             else if (binary.Length > strLen) {
-                return binary.Substring(strLen - binary.Length, strLen);
+                return binary.Substring(binary.Length - strLen, strLen);
             }
             else {
                 return binary;
@@ -963,7 +963,7 @@ namespace Fennovel.BP.SmartBattery.Utility
                 return new String('0', strLen - binary.Length) + binary;
             }
             else if (binary.Length > strLen) {
-                return binary.Substring(strLen - binary.Length, strLen);
+                return binary.Substring(binary.Length - strLen, strLen);
             }
             else {
                 return binary;
@@ -1060,7 +1060,7 @@ namespace Fennovel.BP.SmartBattery.Utility
                 return new String('0', strLen - binary.Length) + binary;
             }
             else if (binary.Length > strLen) {
-                return binary.Substring(strLen - binary.Length, strLen);
+                return binary.Substring(binary.Length - strLen, strLen);
             }
             else {
                 return binary;
