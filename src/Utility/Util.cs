@@ -16,7 +16,7 @@ namespace Fennovel.BP.SmartBattery.Utility
             }
         }
 
-        public static async void DelayAsync(int ticks)
+        public static async Task DelayAsync(int ticks)
         {
            await Task.Run(() => Delay(ticks));
         }
@@ -32,7 +32,7 @@ namespace Fennovel.BP.SmartBattery.Utility
             }
         }
 
-        public static async void DelayAsync(TimeSpan span)
+        public static async Task DelayAsync(TimeSpan span)
         {
             await Task.Run(() => Delay(span));
         }
