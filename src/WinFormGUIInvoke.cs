@@ -212,7 +212,7 @@ namespace Fennovel.BP.SmartBattery
         static void ProgressBar1_SetValue1(ref ProgressBar progressBar1, Int64 index, Int64 length)
         {
             progressBar1.Maximum = 100;
-            int value = (int)(progressBar1.Maximum * index / length);
+            int value = length == 0 ? progressBar1.Maximum : (int)(progressBar1.Maximum * index / length);
             if (value < progressBar1.Minimum)
                 value = progressBar1.Minimum;
             if (value > progressBar1.Maximum)
