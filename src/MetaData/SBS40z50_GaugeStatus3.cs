@@ -10,7 +10,6 @@ namespace Fennovel.BP.SmartBattery.MetaData
             base(data1)
         {
             buffer = new byte[GetByteCount()];
-            HubOffsetInit += GetByteCount() - base.GetByteCount();
         }
         public override int GetByteCount()
         {

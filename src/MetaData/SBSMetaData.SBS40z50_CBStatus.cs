@@ -8,7 +8,6 @@ namespace Fennovel.BP.SmartBattery.MetaData
         public SBS40z50_CBStatus(SBSDataStruct data1) : base(data1)
         {
             buffer = new byte[GetByteCount()];
-            SBSDataStruct.HubOffsetInit += GetByteCount() - base.GetByteCount();
         }
 
         public override int GetByteCount()

@@ -10,7 +10,6 @@ namespace Fennovel.BP.SmartBattery.MetaData
           : base(data1)
         {
             this.buffer = new byte[this.GetByteCount()];
-            SBSDataStruct.HubOffsetInit += this.GetByteCount() - base.GetByteCount();
         }
 
         public override int GetByteCount()

@@ -5,7 +5,6 @@ namespace Fennovel.BP.SmartBattery.MetaData
         public SBS40z50_StateOfHealth(SBSDataStruct data1) : base(data1)
         {
             buffer = new byte[GetByteCount()];
-            SBSDataStruct.HubOffsetInit += GetByteCount() - base.GetByteCount();
         }
         
         public override int GetByteCount()
