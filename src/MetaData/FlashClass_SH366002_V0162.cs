@@ -381,7 +381,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 if (writeClasses.Any(id => id >= Configure.OnchipClassNo))
                 {
-                    Communicator.WriteWord(0, 148);
+                    Communicator.WriteWord(channelIndex, 0, 148);
                     Thread.Sleep(50);
                 }
 
@@ -490,7 +490,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 if (fillMaskRom)
                 {
-                    Communicator.WriteWord(0, 148);
+                    Communicator.WriteWord(channelIndex, 0, 148);
                     Thread.Sleep(50);
                 }
 
@@ -556,7 +556,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
             if (FlashClass.EnumAllClasses().Where(fc => fc.IsClassSelected).Any(fc => FlashClass.IsOnchipClass(fc.ClassID)))
             {
-                Communicator.WriteWord(0, 148);
+                Communicator.WriteWord(ChannelIndex, 0, 148);
                 Thread.Sleep(200);
             }
 

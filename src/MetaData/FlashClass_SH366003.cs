@@ -460,7 +460,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 IEnumerable<Nullable<ushort>> selectedIDs = FlashClass.EnumAllClasses().Where(fc => fc.IsClassSelected).Select(fc => fc.ClassID);
                 if (selectedIDs.Any(id => id >= Configure.OnchipClassNo))
                 {
-                    Communicator.WriteWord(0x00, 0x0094);
+                    Communicator.WriteWord(channelIndex, 0x00, 0x0094);
                     Thread.Sleep(50);
                 }
 
@@ -581,7 +581,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 #region --- Step 4 Write Chip Buffer From Flash Buffer ---
                 if (isOnchipSelected)
                 {
-                    Communicator.WriteWord((byte)0, 0x0094);
+                    Communicator.WriteWord(channelIndex, (byte)0, 0x0094);
                     Thread.Sleep(50);
                 }
 
@@ -661,7 +661,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 }
                 if (!IsTransSuccess) break;
 
-                Communicator.WriteWord(0x00, 0x45);
+                Communicator.WriteWord(ChannelIndex, 0x00, 0x45);
                 SetProChipFlash("Write DataFlash Success");
             } while (false);
                         
