@@ -29,11 +29,13 @@ namespace SmartBattery.Tests
             var page = Form_MTools.GetSelectForm(0);
             Get<TextBox>(page, "textBox_Dec2Dec").Text = "255";
             Get<TextBox>(page, "textBox_Hex2Hex").Text = "zz";
+            Get<TextBox>(page, "textBox_Bin2Bin").Text = "0b1" + new string('0', 64);
             Call(page, "textBox_Dec2Dec_KeyDown", page, Enter);
 
             Assert.Equal("0xff", Get<TextBox>(page, "textBox_Dec2Hex").Text);
             Assert.Equal("0b11111111", Get<TextBox>(page, "textBox_Dec2Bin").Text);
             Assert.Equal(Color.Red, Get<TextBox>(page, "textBox_Hex2Hex").BackColor);
+            Assert.Equal(Color.Red, Get<TextBox>(page, "textBox_Bin2Bin").BackColor);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Linq;
 using Fennovel.BP.SmartBattery;
 using Fennovel.BP.SmartBattery.MetaData;
+using LibUsbDotNet.StandIn;
 using Xunit;
 
 namespace SmartBattery.Tests
@@ -58,6 +59,18 @@ namespace SmartBattery.Tests
             var other = FlashItem();
             Assert.True(other.ReadFlashValueFromChip());
             Assert.Equal("3800", other.Value);
+
+            using (TestStart.PauseScan())
+            try
+            {
+                BSToolsAdapter.Attached = false;
+                item.Value = "3900";
+                Assert.Equal(FlashUpdateStatus.ValueChangeFail, item.GetUpdateStatus());
+            }
+            finally
+            {
+                BSToolsAdapter.Attached = true;
+            }
         }
 
         [Fact]
@@ -79,6 +92,9 @@ namespace SmartBattery.Tests
                 gain.Value = "1.5";
                 Assert.Equal(FlashUpdateStatus.Normal, gain.GetUpdateStatus());
                 Assert.Equal("1.500", gain.Value);
+                gain.Value = "17.3";
+                Assert.Equal(FlashUpdateStatus.OutRange, gain.GetUpdateStatus());
+                Assert.Equal(new byte[] { 0x16, 0x44 }, TestStart.Gauge.GetFlash(0x29, 0, 2));
             }
 
             TestStart.Gauge.SetFlash(0x29, 3, new byte[] { 0xAB });
@@ -86,6 +102,11 @@ namespace SmartBattery.Tests
             deadband.Value = "5";
             Assert.Equal(FlashUpdateStatus.Normal, deadband.GetUpdateStatus());
             Assert.Equal(new byte[] { 0x01, 0xAB }, TestStart.Gauge.GetFlash(0x29, 2, 2));
+            deadband.Value = "2";
+            Assert.Equal(new byte[] { 0x02 }, TestStart.Gauge.GetFlash(0x29, 2, 1));
+            deadband.Value = "abc";
+            Assert.Equal(FlashUpdateStatus.OutRange, deadband.GetUpdateStatus());
+            Assert.Equal(new byte[] { 0x02 }, TestStart.Gauge.GetFlash(0x29, 2, 1));
         }
     }
 }

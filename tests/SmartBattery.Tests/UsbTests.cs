@@ -83,6 +83,7 @@ namespace SmartBattery.Tests
 
                 Assert.True(USBDriver.SetDriver(3, MODBUS.SWI, HUBType.SmartTools));
                 Assert.IsType<HIDDriver_HDQ_SH366002>(USBDriver.GetDriver(3));
+                Assert.False(USBDriver.GetDriver(3).WriteSingleByte(0x08, 1));
 
                 Assert.True(USBDriver.SetDriver(3, MODBUS.TWI, HUBType.MassTools, 2));
                 Assert.IsType<BulkDriver_TWI_SH366002>(USBDriver.GetDriver(3));
