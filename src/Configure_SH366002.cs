@@ -1,19 +1,15 @@
+using Fennovel.BP.SmartBattery.Gauge;
 
 namespace Fennovel.BP.SmartBattery
 {
-    internal class Configure_SH366002_V0162 : Configure
+    class Configure_SH366002 : Configure
     {
-		public Configure_SH366002_V0162() : base() {}
-		protected override DEVICE_ID GetDeviceID() { return DEVICE_ID.SH366002_V0162; }
-
-		protected override bool _is_AFIConvert_Visible() { return true; }
+        public Configure_SH366002()
+        {
+        }
+        protected override DEVICE_ID GetDeviceID()
+        {
+            return DEVICE_ID.SH366002;
+        }
     }
-
-	internal class Configure_SH366002_V0163 : Configure
-	{
-		public Configure_SH366002_V0163() : base() { }
-		protected override DEVICE_ID GetDeviceID() { return DEVICE_ID.SH366002_V0163; }
-		
-		protected override bool _is_AFIConvert_Visible() { return true; }
-	}
 }
