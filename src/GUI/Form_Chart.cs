@@ -617,7 +617,7 @@ namespace Fennovel.BP.SmartBattery.GUI {
         }
         private Task Chart_LoadLog1(string FileName) {
             FileInfo fileInfo = new FileInfo(FileName);
-            var strAllLines = File.ReadLines(FileName).Where(s=>!s.Equals("")).Select((line,Index)=>new q<int,string>(Index,line.Replace("\r",""))).ToList();
+            var strAllLines = File.ReadLines(FileName).Where(s=>!s.Equals("")).Select((line,Index)=>new IndexedLine<int,string>(Index,line.Replace("\r",""))).ToList();
             CacheUnit.Initial();
             object tableLock = new object();
             int linecount = 1000;/*每次开多线程 处理的量*/
@@ -630,7 +630,7 @@ namespace Fennovel.BP.SmartBattery.GUI {
                 for (int lid = (headerLine + 1); lid < strAllLines.Count; lid += linecount) {
                     ProBar1(lid, strAllLines.Count);
                     List<TableCell> parellelstr = new List<TableCell>();
-                    List<q<int, string>> SplitLines = strAllLines.Where(x => x.Index >= lid && x.Index < (lid + linecount)).ToList();
+                    List<IndexedLine<int, string>> SplitLines = strAllLines.Where(x => x.Index >= lid && x.Index < (lid + linecount)).ToList();
                     Parallel.ForEach(SplitLines, cell => {
                         string line = cell.Line;
                         line = line.Replace(splitter, splitter1);
