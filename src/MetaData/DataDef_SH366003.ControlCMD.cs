@@ -38,16 +38,16 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 Control0.Add(new ControlCMDList(u, Data.dictCMD[u]));
             }
 
-            var dictCMD_Bj = new Dictionary<uint, string>
+            var dictCMDParasite = new Dictionary<uint, string>
             {
                 { 1u, "Parasite Device Type" },
                 { 2u, "Parasite SW Version" },
                 { 3u, "Parasite HW Version" }
             };
             Control1 = new List<ControlCMDList>();
-            foreach (uint u2 in dictCMD_Bj.Keys)
+            foreach (uint u2 in dictCMDParasite.Keys)
             {
-                Control1.Add(new ControlCMDList_Parasite(u2, dictCMD_Bj[u2]));
+                Control1.Add(new ControlCMDList_Parasite(u2, dictCMDParasite[u2]));
             }
         }
         internal static bool IsNotBlockCommand(SBSDataListItem dlist)

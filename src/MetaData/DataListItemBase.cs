@@ -6,7 +6,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
     internal class DataListItemBase
     {
         protected USB usb;
-        protected BasicTuple bjy;
+        protected BasicTuple basicTuple;
 
         public virtual bool SetInnerData(string str)
         {
@@ -35,7 +35,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
         public DataListItemBase(USB usb, BasicTuple data)
         {
             this.usb = usb;
-            this.bjy = data;
+            this.basicTuple = data;
         }
     }
 }

@@ -747,7 +747,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
         protected virtual bool MassProductionRewrite_1(int channelIndex, bool isITEnable = false, Action<string> statusNotify = null, ProgressBarDelegate<long> proBar = null)
         {
-            bool ble = false, ccc = false;
+            bool isChipSealed = false, result = false;
 
             try
             {
@@ -770,40 +770,40 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 proBar?.Invoke(0, 100);
 
                 //Diagnose, to determine the class with data to write
-                ble = Communicator.IsChipSealed(channelIndex);
-                if (ble)
+                isChipSealed = Communicator.IsChipSealed(channelIndex);
+                if (isChipSealed)
                 {
-                    ccc = Communicator.UnsealChip(channelIndex);
-                    if (!ccc)
+                    result = Communicator.UnsealChip(channelIndex);
+                    if (!result)
                     {
                         statusNotify?.Invoke("Fail!");
                         return false;
                     }
 
-                    ccc = Communicator.IsChipSealed(channelIndex);
-                    if (ccc)
+                    result = Communicator.IsChipSealed(channelIndex);
+                    if (result)
                     {
                         statusNotify?.Invoke("Fail!");
                         return false;
                     }
                 }
 
-                var widClass = ClassDict.Where(dict => dict.Value.IsClassSelected);
+                var selectedClasses = ClassDict.Where(dict => dict.Value.IsClassSelected);
                 ProgressNotify pn = new ProgressNotify
                 {
                     Index = 0,
-                    Length = widClass.Sum(fc => fc.Value.PageCount_Valid),
+                    Length = selectedClasses.Sum(fc => fc.Value.PageCount_Valid),
                     Probar = proBar
                 };
 
-                foreach (var class1 in widClass.Select(dict => dict.Value))
+                foreach (var class1 in selectedClasses.Select(dict => dict.Value))
                     ReadSingleClass_FillSelectedOffset(channelIndex, class1, pn);
 
                 //Begin to write
                 var specialClass = ClassDict.Where(dict => dict.Value.IsClassSelected).Select(class1 => class1.Value).ToList();
                 if (specialClass.Count == 0)
                 {
-                    ccc = true;
+                    result = true;
                 }
                 else
                 {
@@ -814,8 +814,8 @@ namespace Fennovel.BP.SmartBattery.MetaData
                     foreach (var class1 in specialClass)
                     {
                         statusNotify?.Invoke($"Write class {class1.ClassID}");
-                        ccc = WriteSingleClass_SelectedOffset(channelIndex, class1, pn);
-                        if (!ccc)
+                        result = WriteSingleClass_SelectedOffset(channelIndex, class1, pn);
+                        if (!result)
                         {
                             statusNotify?.Invoke("Fail!");
                             return false;
@@ -835,8 +835,8 @@ namespace Fennovel.BP.SmartBattery.MetaData
                     foreach (var fc in specialClass)
                     {
                         statusNotify?.Invoke($"Check class {fc.ClassID}");
-                        ccc = ReadSingleClass_SelectedOffset(channelIndex, fc, pn);
-                        if (!ccc)
+                        result = ReadSingleClass_SelectedOffset(channelIndex, fc, pn);
+                        if (!result)
                         {
                             statusNotify?.Invoke("Fail!");
                             return false;
@@ -846,16 +846,16 @@ namespace Fennovel.BP.SmartBattery.MetaData
 
                 statusNotify?.Invoke("Success!");
                 proBar?.Invoke(100, 100);
-                return ccc;
+                return result;
             }
             finally
             {
                 ClearAllClassStatus();
 
-                if (ble)
+                if (isChipSealed)
                 {
-                    ccc = Communicator.SealChip(channelIndex);
-                    if (ccc)
+                    result = Communicator.SealChip(channelIndex);
+                    if (result)
                         System.Threading.Thread.Sleep(250);
                 }
 

@@ -102,17 +102,17 @@ namespace Fennovel.BP.SmartBattery.MetaData
             #region Verify Write Success
 
             Communicator.RW_ControlCMD(0x73);
-            var chksum = Communicator.GetDualByte();
+            var gatheringFailFlags = Communicator.GetDualByte();
             Communicator.RW_ControlCMD(0x72);
-            var oPFstatus = Communicator.GetDualByte();
+            var regAfiChecksum = Communicator.GetDualByte();
 
             var sb = new StringBuilder();
-            if (oPFstatus == afi_chksum && chksum == 0)
+            if (regAfiChecksum == afi_chksum && gatheringFailFlags == 0)
                 sb.Append("AFI Write Success!\n");
             else
                 sb.Append("AFI Write Fail!\n");
             sb.Append("AFI Checksum is 0x" + afi_chksum.ToString("X4") + "\n");
-            sb.Append("Chip Checksum is 0x" + oPFstatus.ToString("X4") + "\n");
+            sb.Append("Chip Checksum is 0x" + regAfiChecksum.ToString("X4") + "\n");
 
             return sb.ToString();
             #endregion

@@ -165,8 +165,8 @@ namespace Fennovel.BP.SmartBattery.MetaData
         {
             // Check the CONTROL_STATUS break
             Communicator.RW_ControlCMD(0x0054);
-            ushort scanMode = Communicator.GetDualByte();
-            if ((scanMode & 0x100) != 0)
+            ushort controlStatus = Communicator.GetDualByte();
+            if ((controlStatus & 0x100) != 0)
                 return (true);
 
             return (false);

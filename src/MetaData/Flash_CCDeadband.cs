@@ -61,8 +61,8 @@ namespace Fennovel.BP.SmartBattery.MetaData
             //1就是5.5mA
             //2就是7.5mA
             //3就是9.5mA
-            double iValue;
-            var tryRes = double.TryParse(sValue, out iValue);
+            double dValue;
+            var tryRes = double.TryParse(sValue, out dValue);
             if (!tryRes)
             {
                 if (checkOption.HasFlag(FlashCheckOption.Warn))
@@ -72,19 +72,19 @@ namespace Fennovel.BP.SmartBattery.MetaData
                 return false;
             }
 
-            if (iValue == 1 || iValue == 2 || iValue == 3)
+            if (dValue == 1 || dValue == 2 || dValue == 3)
             {
-                this.Value = (int)iValue;
+                this.Value = (int)dValue;
             }
-            else if (iValue >= 9)
+            else if (dValue >= 9)
             {
                 this.Value = 3;
             }
-            else if (iValue >= 7)
+            else if (dValue >= 7)
             {
                 this.Value = 2;
             }
-            else if (iValue >= 5)
+            else if (dValue >= 5)
             {
                 this.Value = 1;
             }

@@ -467,13 +467,13 @@ namespace Fennovel.BP.SmartBattery.MetaData
             //25
             int rm = BitConverter.ToInt16(buffer, 0);
             int fm = BitConverter.ToInt16(buffer, 2);
-            int sm = cid(rm, fm);
+            int sm = SOCCalculate(rm, fm);
             int rp = BitConverter.ToInt16(buffer, 4);
             int fp = BitConverter.ToInt16(buffer, 6);
-            int sp = cid(rp, fp);
+            int sp = SOCCalculate(rp, fp);
             int tte = BitConverter.ToInt16(buffer, 28);
             int ttf = BitConverter.ToInt16(buffer, 30);
-            int tt = cid(tte, ttf);
+            int tt = SOCCalculate(tte, ttf);
 
             sb.Append(rm.ToString().PadRight(9, ' ') + " ");//0
             sb.Append(fm.ToString().PadRight(10, ' ') + " ");//8
@@ -503,7 +503,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
             return buffer;
         }
 
-        static internal int cid(int rc,  int fcc)
+        static internal int SOCCalculate(int rc,  int fcc)
         {
             if (fcc <= 0 || rc <= 0)
                 return 0;

@@ -25,10 +25,10 @@ namespace Fennovel.BP.SmartBattery.Utility
 
             for (i = 0; i < 32; i++)
             {
-                UInt32 lie;
-                lie = (dwData ^ dwCRC) & 0x80000000;
+                UInt32 result;
+                result = (dwData ^ dwCRC) & 0x80000000;
                 dwCRC <<= 1;
-                if (lie != 0)
+                if (result != 0)
                 {
                     dwCRC = dwCRC ^ dwPolynomial;
                 }

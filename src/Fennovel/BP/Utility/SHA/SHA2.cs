@@ -204,7 +204,7 @@ namespace Fennovel.BP.Utility.SHA
             return (x & y) ^ (x & z) ^ (y & z);
         }
 
-        private uint SIGZ(uint x)
+        private uint SIG0(uint x)
         {
             return ROTR(x, 2) ^ ROTR(x, 13) ^ ROTR(x, 22);
         }
@@ -214,7 +214,7 @@ namespace Fennovel.BP.Utility.SHA
             return ROTR(x, 6) ^ ROTR(x, 11) ^ ROTR(x, 25);
         }
 
-        private uint sigmaZ(uint x)
+        private uint sigma0(uint x)
         {
             return ROTR(x, 7) ^ ROTR(x, 18) ^ SR(x, 3);
         }
@@ -362,12 +362,12 @@ namespace Fennovel.BP.Utility.SHA
                 else
                 {
 
-                    w[i % 16] = sigma1(w[(i - 2) % 16]) + w[(i - 7) % 16] + sigmaZ(w[(i - 15) % 16]) + w[(i - 16) % 16];
+                    w[i % 16] = sigma1(w[(i - 2) % 16]) + w[(i - 7) % 16] + sigma0(w[(i - 15) % 16]) + w[(i - 16) % 16];
                 }
 
 
                 temp1 = h + SIG1(e) + Ch(e, f, g) + SHA2.K256[i] + w[i % 16];
-                temp2 = Maj(a, b, c) + SIGZ(a);
+                temp2 = Maj(a, b, c) + SIG0(a);
                 h = g;
                 g = f;
                 f = e;
