@@ -125,7 +125,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
             uint key = 0;
             foreach (var cmd in Data.GetDictCMD())
                 if (cmd.Value == "Unseal") key = cmd.Key;
-            return WriteWord(channelIndex, 0x00, (ushort)(key >> 16)) && WriteWord(channelIndex, 0x00, (ushort)key);
+            return WriteWord(channelIndex, Configure.ControlCMD, (ushort)(key >> 16)) && WriteWord(channelIndex, Configure.ControlCMD, (ushort)key);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace Fennovel.BP.SmartBattery.MetaData
         public static bool SealChip(int channelIndex)
         {
             foreach (var cmd in Data.GetDictCMD())
-                if (cmd.Value.Replace(" ", "") == "SealDevice") return WriteWord(channelIndex, 0x00, (ushort)cmd.Key);
+                if (cmd.Value.Replace(" ", "") == "SealDevice") return WriteWord(channelIndex, Configure.ControlCMD, (ushort)cmd.Key);
             return false;
         }
         #endregion

@@ -723,9 +723,9 @@ namespace Fennovel.BP.SmartBattery.MetaData
             Value = (uint)BitConverter.ToInt32(BitConverter.GetBytes(input), 0);
 
             if (endian == ENDIAN.Big)
-                buffer = BitConverter.GetBytes((int)(uint)Value).Reverse().ToArray();
+                buffer = BitConverter.GetBytes((uint)Value).Reverse().ToArray();
             else
-                buffer = BitConverter.GetBytes((int)(uint)Value);
+                buffer = BitConverter.GetBytes((uint)Value);
             return flag;
         }
     }

@@ -87,7 +87,7 @@ namespace SmartBattery.Tests
         [Fact]
         public void ReadBlock_ShowsTheSubCommandAnswer()
         {
-            TestStart.Gauge.SetWord(0x08, 3700);
+            TestStart.Gauge.SetWord(SH366003Gauge.CmdVoltage, 3700);
             Type("textBox_ReadBlock_CMD", "0056");
             Type("textBox_ReadBlock_Len", "8");
             Assert.Equal("Read Buffer Success", Click("button_ReadBlock_Click"));

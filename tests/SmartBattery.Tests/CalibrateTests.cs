@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Fennovel.BP.SmartBattery.MetaData;
+using LibUsbDotNet.StandIn;
 using Xunit;
 
 namespace SmartBattery.Tests
@@ -38,7 +39,7 @@ namespace SmartBattery.Tests
                 TestStart.Gauge.SubCommandLog.Clear();
                 Assert.True(Calibration.Start(0, (int)Calibration.Func.Command_0x90));
             }
-            Assert.Equal(new ushort[] { 0x0081, 0x0061 }, TestStart.Gauge.SubCommandLog.Select(x => x.Command));
+            Assert.Equal(new ushort[] { SH366003Gauge.SubCalibrationEnter, SH366003Gauge.SubCalibrateBoardOffset }, TestStart.Gauge.SubCommandLog.Select(x => x.Command));
         }
 
         [Fact]
@@ -47,7 +48,7 @@ namespace SmartBattery.Tests
             Assert.True(Calibrate((Calibration.Func.Delegate_TargetCell1Voltage, "3700"), (Calibration.Func.Delegate_TargetTemper_Ext, "25")));
 
             var (command, data) = TestStart.Gauge.SubCommandLog.Last();
-            Assert.Equal(0x0063, command);
+            Assert.Equal(SH366003Gauge.SubCalibrateVoltage, command);
             Assert.Equal(13, data.Length);
             Assert.Equal(3700, BitConverter.ToInt16(data, 3));
             Assert.Equal(2981, BitConverter.ToUInt16(data, 9));
@@ -59,9 +60,9 @@ namespace SmartBattery.Tests
             Assert.True(Calibrate((Calibration.Func.Delegate_TargetMainCurrent, "-1000")));
 
             var (command, data) = TestStart.Gauge.SubCommandLog.Last();
-            Assert.Equal(0x0062, command);
+            Assert.Equal(SH366003Gauge.SubCalibrateCurrent, command);
             Assert.Equal(-1000, BitConverter.ToInt16(data, 0));
-            Assert.DoesNotContain(TestStart.Gauge.SubCommandLog, x => x.Command == 0x0063);
+            Assert.DoesNotContain(TestStart.Gauge.SubCommandLog, x => x.Command == SH366003Gauge.SubCalibrateVoltage);
         }
     
         [Fact]

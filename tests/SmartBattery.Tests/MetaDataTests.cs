@@ -23,7 +23,7 @@ namespace SmartBattery.Tests
         [Fact]
         public void SBSItem_ReadsAndDecodesTheGaugeValue()
         {
-            TestStart.Gauge.SetWord(0x06, 2981);
+            TestStart.Gauge.SetWord(SH366003Gauge.CmdTemperature, 2981);
             var temperature = Item("Temperature");
             Assert.True(temperature.GetListFromUSBCOM());
             Assert.Equal("25.0", temperature.Value);
@@ -32,8 +32,8 @@ namespace SmartBattery.Tests
         [Fact]
         public void ControlBlockItems_DecodeTheWholeAnswer()
         {
-            TestStart.Gauge.SetWord(0x08, 3650);
-            TestStart.Gauge.SetWord(0x06, 2981);
+            TestStart.Gauge.SetWord(SH366003Gauge.CmdVoltage, 3650);
+            TestStart.Gauge.SetWord(SH366003Gauge.CmdTemperature, 2981);
             var battery = Item("BatteryVoltage");
             var ts1 = Item("TS1Temperature");
             using (TestStart.PauseScan())

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Fennovel.BP.SmartBattery.GUI;
 using Fennovel.BP.SmartBattery.MetaData;
+using LibUsbDotNet.StandIn;
 using Xunit;
 
 namespace SmartBattery.Tests
@@ -41,14 +42,14 @@ namespace SmartBattery.Tests
         {
             var atRate = Item("AtRate");
 
-            TestStart.Gauge.SetWord(0x02, 1234);
+            TestStart.Gauge.SetWord(SH366003Gauge.CmdAtRate, 1234);
             Assert.True(TestStart.WaitFor(() => atRate.Value == "1234"));
 
             try
             {
                 page.CanSBSScan = false;
                 System.Threading.Thread.Sleep(1500);
-                TestStart.Gauge.SetWord(0x02, 4321);
+                TestStart.Gauge.SetWord(SH366003Gauge.CmdAtRate, 4321);
                 Assert.False(TestStart.WaitFor(() => atRate.Value == "4321", 3));
             }
             finally
@@ -61,14 +62,14 @@ namespace SmartBattery.Tests
         [Fact]
         public void ValueTyped_IsWrittenOnlyToAWritableItem()
         {
-            TestStart.Gauge.SetWord(0x02, 0);
+            TestStart.Gauge.SetWord(SH366003Gauge.CmdAtRate, 0);
             Assert.True(TypeValue("AtRate", "-200"));
-            Assert.True(TestStart.WaitFor(() => TestStart.Gauge.GetWord(0x02) == 0xFF38));
+            Assert.True(TestStart.WaitFor(() => TestStart.Gauge.GetWord(SH366003Gauge.CmdAtRate) == 0xFF38));
             Assert.True(TestStart.WaitFor(() => Item("AtRate").Value == "-200"));
 
             TypeValue("AtRate", "abc");
             System.Threading.Thread.Sleep(500);
-            Assert.Equal(0xFF38, TestStart.Gauge.GetWord(0x02));
+            Assert.Equal(0xFF38, TestStart.Gauge.GetWord(SH366003Gauge.CmdAtRate));
 
             Assert.False(TypeValue("Voltage", "1"));
         }
@@ -82,7 +83,7 @@ namespace SmartBattery.Tests
             {
                 Call("button_ClrScan_Click");
                 System.Threading.Thread.Sleep(1500);
-                TestStart.Gauge.SetWord(0x08, 3111);
+                TestStart.Gauge.SetWord(SH366003Gauge.CmdVoltage, 3111);
                 Assert.False(TestStart.WaitFor(() => voltage.Value == "3111", 3));
 
                 Call("button_ScanAll_Click");
@@ -90,8 +91,8 @@ namespace SmartBattery.Tests
 
                 voltage.IsScanEnabled = false;
                 System.Threading.Thread.Sleep(1500);
-                TestStart.Gauge.SetWord(0x08, 3222);
-                TestStart.Gauge.SetWord(0x02, 7);
+                TestStart.Gauge.SetWord(SH366003Gauge.CmdVoltage, 3222);
+                TestStart.Gauge.SetWord(SH366003Gauge.CmdAtRate, 7);
                 Assert.True(TestStart.WaitFor(() => atRate.Value == "7"));
                 Assert.Equal("3111", voltage.Value);
             }

@@ -26,11 +26,11 @@ namespace SmartBattery.Tests
         public void Word_WrittenThroughMassDriver_ReadsBack()
         {
             var usb = USB.Create(USBR_002.ReadSM, USBW_002.WriteSM);
-            Assert.True(usb.Write(0, 0x02, new byte[] { 0xFC, 0x18 }));
-            Assert.Equal(0xFC18, TestStart.Gauge.GetWord(0x02));
+            Assert.True(usb.Write(0, SH366003Gauge.CmdAtRate, new byte[] { 0xFC, 0x18 }));
+            Assert.Equal(0xFC18, TestStart.Gauge.GetWord(SH366003Gauge.CmdAtRate));
 
             byte[] buf = new byte[2];
-            Assert.True(usb.Read(0, 0x02, ref buf));
+            Assert.True(usb.Read(0, SH366003Gauge.CmdAtRate, ref buf));
             Assert.Equal(new byte[] { 0xFC, 0x18 }, buf);
         }
 
@@ -56,17 +56,17 @@ namespace SmartBattery.Tests
             try
             {
                 BSToolsAdapter.Attached = false;
-                Assert.False(usb.Read(0, 0x08, ref buf));
+                Assert.False(usb.Read(0, SH366003Gauge.CmdVoltage, ref buf));
                 Assert.Equal(Configure.Text.StatusBar.USB_Disconnected, USB.GetStatus(0));
-                Assert.False(usb.Read(0, 0x08, ref buf));
+                Assert.False(usb.Read(0, SH366003Gauge.CmdVoltage, ref buf));
                 Assert.Equal(Configure.Text.StatusBar.USB_Connected_TargetERROR, USB.GetStatus(0));
-                Assert.False(Communicator.ReadWord(0, 0x08, out ushort _));
+                Assert.False(Communicator.ReadWord(0, SH366003Gauge.CmdVoltage, out ushort _));
             }
             finally
             {
                 BSToolsAdapter.Attached = true;
             }
-            Assert.True(usb.Read(0, 0x08, ref buf));
+            Assert.True(usb.Read(0, SH366003Gauge.CmdVoltage, ref buf));
             Assert.Equal(Configure.Text.StatusBar.USB_Connected, USB.GetStatus(0));
         }
 
@@ -79,15 +79,15 @@ namespace SmartBattery.Tests
             {
                 Assert.True(USBDriver.SetDriver(3, MODBUS.TWI, HUBType.SmartTools));
                 Assert.IsType<HIDDriver_TWI_SH366002>(USBDriver.GetDriver(3));
-                Assert.False(usb.Read(3, 0x08, ref buf));
+                Assert.False(usb.Read(3, SH366003Gauge.CmdVoltage, ref buf));
 
                 Assert.True(USBDriver.SetDriver(3, MODBUS.SWI, HUBType.SmartTools));
                 Assert.IsType<HIDDriver_HDQ_SH366002>(USBDriver.GetDriver(3));
-                Assert.False(USBDriver.GetDriver(3).WriteSingleByte(0x08, 1));
+                Assert.False(USBDriver.GetDriver(3).WriteSingleByte(SH366003Gauge.CmdVoltage, 1));
 
                 Assert.True(USBDriver.SetDriver(3, MODBUS.TWI, HUBType.MassTools, 2));
                 Assert.IsType<BulkDriver_TWI_SH366002>(USBDriver.GetDriver(3));
-                Assert.False(usb.Read(3, 0x08, ref buf));
+                Assert.False(usb.Read(3, SH366003Gauge.CmdVoltage, ref buf));
             }
             finally
             {
@@ -100,7 +100,7 @@ namespace SmartBattery.Tests
         {
             byte[] buf = new byte[2];
             Assert.Null(USBDriver.GetDriver(7));
-            Assert.False(USB.Create(USBR_003.ReadControl).Read(7, 0x0001, ref buf));
+            Assert.False(USB.Create(USBR_003.ReadControl).Read(7, SH366003Gauge.SubDeviceType, ref buf));
             Assert.False(USB.Create(USBR_003.NULL, USBW_003.WriteControl).Write(7, 0, new byte[] { 0x00, 0x81 }));
             Assert.False(USB.Create(CaliCMD.Board, DEVICE_ID.SH366003).Write(7, 0, new byte[2]));
             Assert.False(USB.Create(CaliCMD.Current, DEVICE_ID.SH366003).Write(7, 0, new byte[2]));

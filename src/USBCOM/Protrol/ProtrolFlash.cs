@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using Fennovel.BP.SmartBattery.MetaData;
 
 namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 {
@@ -9,8 +10,6 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     /// </summary>
     static class ProtrolFlash
     {
-        public const int PageLength = 32;
-
         private static bool SelectPage<T>(T t, ushort classNo, int page) where T : IUSBDriver
         {
             if (!t.WriteSingleByte(0x61, 0x00)) return false;
@@ -57,9 +56,9 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
 
                 for (int i = 0; i < buffer.Length;)
                 {
-                    int page = (offset + i) / PageLength, start = (offset + i) % PageLength;
-                    int len = Math.Min(PageLength - start, buffer.Length - i);
-                    byte[] pageBuffer = new byte[PageLength];
+                    int page = (offset + i) / FlashClass.MaxPageLength, start = (offset + i) % FlashClass.MaxPageLength;
+                    int len = Math.Min(FlashClass.MaxPageLength - start, buffer.Length - i);
+                    byte[] pageBuffer = new byte[FlashClass.MaxPageLength];
                     if (!SelectPage(t, classNo, page))
                     {
                         state = USB_STATE.WriteErr;
