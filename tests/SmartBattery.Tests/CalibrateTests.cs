@@ -52,6 +52,15 @@ namespace SmartBattery.Tests
             Assert.Equal(13, data.Length);
             Assert.Equal(3700, BitConverter.ToInt16(data, 3));
             Assert.Equal(2981, BitConverter.ToUInt16(data, 9));
+
+            // one item started alone, before any full run has set the calibration type: the battery voltage goes out with the voltage command
+            Fennovel.BP.SmartBattery.GUI.Form_Calibrate.caliType_pub = 0;
+            Calibration.SetDelegate(0, Calibration.CaliIndex.BatteryVoltage, () => "3650");
+            using (TestStart.PauseScan())
+                Assert.True(Calibration.Start(0, Calibration.CaliIndex.BatteryVoltage));
+            (command, data) = TestStart.Gauge.SubCommandLog.Last();
+            Assert.Equal(SH366003Gauge.SubCalibrateVoltage, command);
+            Assert.Equal(3650, BitConverter.ToInt16(data, 0));
         }
 
         [Fact]

@@ -9,7 +9,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     {
         public override USB_STATE DoCommand1<T>(T t, ushort command, byte[] data)
         {
-            return DoCalibrate<T>(t, data, CMD_ExtTemperCalibrate);
+            return DoCalibrate<T>(t, data, CMD_VoltageCalibrate);
         }
 
     }
@@ -20,7 +20,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     {
         public override USB_STATE DoCommand1<T>(T t, ushort command, byte[] data)
         {
-            return DoCalibrate<T>(t, data, CMD_ExtTemperCalibrate);
+            return DoCalibrate<T>(t, data, CMD_VoltageCalibrate);
         }
 
     }
@@ -31,7 +31,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     {
         public override USB_STATE DoCommand1<T>(T t, ushort command, byte[] data)
         {
-            return DoCalibrate<T>(t, data, CMD_ExtTemperCalibrate);
+            return DoCalibrate<T>(t, data, CMD_VoltageCalibrate);
         }
 
     }
@@ -43,7 +43,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     {
         public override USB_STATE DoCommand1<T>(T t, ushort command, byte[] data)
         {
-            return DoCalibrate<T>(t, data, CMD_ExtTemperCalibrate);
+            return DoCalibrate<T>(t, data, CMD_VoltageCalibrate);
         }
 
     }
@@ -54,7 +54,7 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
     {
         public override USB_STATE DoCommand1<T>(T t, ushort command, byte[] data)
         {
-            return DoCalibrate<T>(t, data, CMD_ExtTemperCalibrate);
+            return DoCalibrate<T>(t, data, CMD_IntTemperCalibrate);
         }
 
     }
