@@ -15,6 +15,11 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                         break;
                     }
 
+                    if (!t.LockUSB()) {
+                        usbState = USB_STATE.EnterLockErr;
+                        break;
+                    }
+
                     if (!t.LinkDrive()) {
                         usbState = USB_STATE.LinkErr;
                         break;

@@ -164,6 +164,10 @@ namespace Fennovel.BP.SmartBattery.USBCOM.Protrol
                 {
                     state = USB_STATE.DriverNullErr;
                 }
+                else if (!t.LockUSB())
+                {
+                    state = USB_STATE.EnterLockErr;
+                }
                 else if (!LinkDrive.DoCommand<T>(t))
                 {
                     state = USB_STATE.LinkErr;
