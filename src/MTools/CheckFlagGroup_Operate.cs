@@ -2,12 +2,12 @@ namespace Fennovel.BP.SmartBattery.MTools
 {
     public static class CheckFlagGroup_Operate
     {
-        public static void SetFlag(this CheckFlagGroup checkFlag, CheckFlagGroup flag1)
+        public static void SetFlag(this ref CheckFlagGroup checkFlag, CheckFlagGroup flag1)
         {
             checkFlag |= flag1;
         }
 
-        public static void ClearFlag(this CheckFlagGroup checkFlag, CheckFlagGroup flag1)
+        public static void ClearFlag(this ref CheckFlagGroup checkFlag, CheckFlagGroup flag1)
         {
             checkFlag &= ~flag1;
         }
