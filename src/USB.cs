@@ -306,11 +306,10 @@ namespace Fennovel.BP.SmartBattery
         #region create
 
         public USB()
-        { usbr = null; usbw = null; USBChan = 0; }
+        { usbr = null; usbw = null; }
 
         public USB(USBRead usbr, USBWrite usbw)
         {
-            USBChan = 0;
             this.usbr = usbr;
             this.usbw = usbw;
         }
