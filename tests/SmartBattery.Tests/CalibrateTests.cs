@@ -54,6 +54,7 @@ namespace SmartBattery.Tests
             Assert.Equal(2981, BitConverter.ToUInt16(data, 9));
 
             // one item started alone, before any full run has set the calibration type: the battery voltage goes out with the voltage command
+            Assert.True(TestStart.WaitFor(() => Calibration.GetString(0, Calibration.CaliIndex.BatteryVoltage) != string.Empty));
             Fennovel.BP.SmartBattery.GUI.Form_Calibrate.caliType_pub = 0;
             Calibration.SetDelegate(0, Calibration.CaliIndex.BatteryVoltage, () => "3650");
             using (TestStart.PauseScan())
